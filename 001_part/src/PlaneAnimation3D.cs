@@ -1,0 +1,100 @@
+using System;
+using UnityScript.Lang;
+[System.Serializable()]
+public class PlaneAnimation3D
+	: UnityEngine.MonoBehaviour
+{
+
+	public UnityEngine.Texture2D[] aFrameTextures;
+	public object uCurrentFrameId;
+	public bool bPlaying;
+	public float fFrameElapseTime;
+	public float fPlaySpeed;
+	public float nPorcDirection = 1;
+	public int uTotalFrame;
+	public int uActionID;
+	public int uFrameID;
+	public bool bLoop;
+	public object arr;
+	public string[] asSpriteAction;
+	public virtual void  Start ()
+	{
+	}
+
+
+	public virtual void  Update ()
+	{
+		float deltaTime = UnityEngine.Time.deltaTime;
+		if ( deltaTime>=  1)
+		{
+			deltaTime = 0;
+		}
+		if ( ! this.bPlaying)
+		{
+			return;
+		}
+		// Adds the raw frame delta, so the clamped deltaTime above has no effect on timing.
+		this.fFrameElapseTime += UnityEngine.Time.deltaTime;
+		if ( this.fFrameElapseTime>  this.fPlaySpeed)
+		{
+			// Subtracting keeps the leftover time, so frame steps stay even; one frame advances
+			// per Update at most.
+			this.fFrameElapseTime -= this.fPlaySpeed;
+			this.uFrameID = (int)(this.uFrameID + this.nPorcDirection);
+			// Each action entry is "first,last,next": first and last frame index, then the action
+			// to switch to when a loop wraps.
+			string[] array1 = this.asSpriteAction[this.uActionID].Split(new char[]{','});
+			if ( this.nPorcDirection== 1)
+			{
+				// Playing forward past the last frame either wraps to the first frame of the next
+				// action or stops on the last frame.
+				if ( this.uFrameID>  UnityBuiltins.parseInt(array1[1]))
+				{
+					if ( this.bLoop)
+					{
+						this.uActionID = UnityBuiltins.parseInt(array1[2]);
+						this.uFrameID = UnityBuiltins.parseInt(array1[0]);
+					}
+					else
+					{
+						this.uFrameID = UnityBuiltins.parseInt(array1[1]);
+						this.bPlaying = false;
+					}
+				}
+			}
+			else
+			{
+				// Playing backward below the first frame wraps to the last frame or stops on the
+				// first.
+				if ( (this.nPorcDirection== -1)&&
+					(this.uFrameID < UnityBuiltins.parseInt(array1[0])))
+				{
+					if ( this.bLoop)
+					{
+						this.uActionID = UnityBuiltins.parseInt(array1[2]);
+						this.uFrameID = UnityBuiltins.parseInt(array1[1]);
+					}
+					else
+					{
+						this.uFrameID = UnityBuiltins.parseInt(array1[0]);
+						this.bPlaying = false;
+					}
+				}
+			}
+			this.setFrame(this.uFrameID);
+		}
+	}
+
+
+	public virtual void  setFrame (int uFrameId)
+	{
+		this.renderer.material.mainTexture = this.aFrameTextures[uFrameId];
+		this.uCurrentFrameId = uFrameId;
+	}
+
+
+	public new virtual void  Main ()
+	{
+	}
+
+}

@@ -1,0 +1,66 @@
+using UnityEngine;
+
+/// <summary>
+/// Places the UI 0.6589297 in front of the UI camera and tilts its children with the device.
+/// </summary>
+[System.Serializable]
+public class UiPositionAdjust : MonoBehaviour {
+
+	private GameObject player;
+	private float fInitY;
+	private MainLogic MainLogicScript;
+
+#region standard
+
+	public virtual void Start() {
+		var playerCam = GameObject.Find("/UICamera");
+		var parent = playerCam.transform.position + (playerCam.transform.forward * 0.6589297f);
+		transform.position = parent;
+		transform.rotation = playerCam.transform.rotation;
+
+		fInitY = transform.eulerAngles.y;
+
+		var localPos = transform.localPosition;
+		// Height is set once here; LateUpdate only updates x and z, so y stays at 0.8.
+		localPos.y = 0.8f;
+		transform.localPosition = localPos;
+
+		var MainObject = GameObject.Find("/MainLogic");
+		MainLogicScript = (MainLogic)MainObject.GetComponent(typeof(MainLogic));
+	}
+
+	public virtual void Update() {
+		// Tilt comes from accelerometer y, or x when bInvertY is set, negated when bInvertX is
+		// set, and maps to up to about ±25 degrees of yaw per child.
+		var rate = Input.acceleration.y;
+		if (MainLogicScript.gameDataScript.bInvertY != 0)
+			rate = Input.acceleration.x;
+
+		if (MainLogicScript.gameDataScript.bInvertX != 0)
+			rate = -rate;
+
+		foreach (Transform child in transform) {
+			var angles = child.localEulerAngles;
+			angles.y = rate * 25.0f;
+			child.localEulerAngles = angles;
+		}
+	}
+
+	public virtual void LateUpdate() {
+		var playerCam = GameObject.Find("/UICamera");
+		var newPos = playerCam.transform.position + (playerCam.transform.forward * 0.6589297f);
+		var posX = newPos.x;
+		var position = transform.position;
+		position.x = posX;
+		transform.position = position;
+		posX = newPos.z;
+		position = transform.position;
+		position.z = posX;
+		transform.position = position;
+		transform.rotation = playerCam.transform.rotation;
+
+		fInitY = transform.eulerAngles.y;
+	}
+
+#endregion
+}

@@ -1,0 +1,16 @@
+using System;
+using UnityEngine;
+
+[Serializable]//可序列化的
+public partial class GameData : MonoBehaviour
+{
+	/// <summary>
+	/// Settings start at 1 (on) for each new component instance.
+	/// </summary>
+	public GameData()
+	{
+		bMusic = 1;//音乐和音效显示情况
+		bSfx = 1;
+		bVibrate = 1;//震动
+	}
+}
