@@ -1,0 +1,238 @@
+// The game's levels, built in code as the host's stand-in for Unity's scene files: only the objects,
+// components and inspector values that the scripts look up. Art is blank: empty named textures,
+// and box meshes where something is stood on, hit or tapped.
+using UnityEngine;
+
+public static class Levels
+{
+	/// <summary>Layer of the UI's tappable meshes, seen through the UICamera.</summary>
+	const int uUiLayer = 8;
+	/// <summary>Road pieces' walking surface, in road-local y.</summary>
+	const float fSurface = -1.95f;
+
+	public static void Register()
+	{
+		Engine.RegisterLevel("UI_loading", UI_loading);
+		Engine.RegisterLevel("GameScene", GameScene);
+		Engine.RegisterLevel("UI_start_2D", UI_start_2D);
+	}
+
+	public static GameObject Obj(string sName, GameObject parent, float fX, float fY, float fZ)
+	{
+		GameObject go = new GameObject(sName);
+		if (parent != null) go.transform.parent = parent.transform;
+		go.transform.localPosition = new Vector3(fX, fY, fZ);
+		return go;
+	}
+	public static T Add<T>(GameObject go) where T : Component { return (T)go.AddComponent(typeof(T)); }
+	/// <summary>A blank box mesh in the object's local space.</summary>
+	public static GameObject Box(GameObject go, Vector3 vCenter, Vector3 vSize)
+	{
+		Add<MeshFilter>(go).mesh = new Mesh { center = vCenter, size = vSize };
+		return go;
+	}
+	public static Renderer Look(GameObject go, string sTexture)
+	{
+		Renderer r = Add<Renderer>(go);
+		r.material.mainTexture = new Texture2D(sTexture);
+		return r;
+	}
+	public static GUITexture Gui(GameObject go, string sTexture, float fX, float fY, float fWidth, float fHeight)
+	{
+		GUITexture g = Add<GUITexture>(go);
+		g.texture = new Texture2D(sTexture);
+		g.pixelInset = new Rect(fX, fY, fWidth, fHeight);
+		return g;
+	}
+	/// <summary>A floor box filling one road cell below the walking surface.</summary>
+	static GameObject Floor(GameObject go) { return Box(go, new Vector3(0, fSurface - 0.5f, 0), new Vector3(3, 1, 3)); }
+
+	static void UI_loading()
+	{
+		Add<Loading>(Obj("Loading", null, 0, 0, 0));
+	}
+
+	static void GameScene()
+	{
+		Physics.gravity = new Vector3(0, -9.81f, 0);
+		GameObject player = Obj("Player", null, 0, -2.0116f, 0);
+		CharacterController controller = Add<CharacterController>(player);
+		controller.radius = 0.5f;
+		controller.height = 2.19f;
+		controller.center = new Vector3(0, 1.106575f, 0);
+		GameObject runner = Obj("runner", player, 0, 0, 0);
+		Animation clips = Add<Animation>(runner);
+		clips.AddClip("run", 0.8f);
+		clips.AddClip("jump", 1f);
+		clips.AddClip("slip", 0.8f);
+		clips.AddClip("slowdown", 0.6f);
+		clips.AddClip("dead", 1f);
+		Look(Obj("runner", runner, 0, 0, -0.3224705f), "runner");
+		GameObject selfCamera = Obj("SelfCamera", player, 0, 2.2f, -3);
+		Camera selfCam = Add<Camera>(selfCamera);
+		Add<SelfCameraControl>(selfCamera);
+		Add<ShakeEffect>(selfCamera);
+		ControlMan man = Add<ControlMan>(player);
+		man.animationTarget = clips;
+		man.Camera_Self = selfCam;
+		man.jumpFireSpeed = 20;
+		man.fJumpSpeed = 0;
+		man.fSlipSpeed = 0;
+		man.fAddSpeed = 10;
+		man.sFallDownParticle = Add<ParticleSystem>(Obj("falldown", player, 0, 0, 0));
+		man.sCrackParticle = Add<ParticleSystem>(Obj("crack", selfCamera, 0, 0, 0.013f));
+		man.sEatItemParticle = Add<ParticleSystem>(Obj("eatitem", player, 0, 1, 0));
+		man.sMagnetParticle = Add<ParticleSystem>(Obj("magnet", player, 0, 1, 0));
+		man.sDeadParticle = Add<ParticleSystem>(Obj("dead", player, 0, 1, 0));
+		man.playerOrignalMaterial = (Texture2D)GameObject.Find("/Player/runner/runner").renderer.material.mainTexture;
+		man.powerMaterial = new Texture2D("runner_power");
+		man.reliveMaterial = new Texture2D("runner_relive");
+
+		GameObject mainLogicGo = Obj("MainLogic", null, 0, 0, 0);
+		MainLogic logic = Add<MainLogic>(mainLogicGo);
+		logic.afItemElapseTime = new float[6];
+		logic.aSfx = new AudioSource[18];
+		for (int i = 0; i < 18; i++) logic.aSfx[i] = Add<AudioSource>(Obj("sfx" + i, mainLogicGo, 0, 0, 0));
+		GameObject gameData = Engine.Template(new GameObject("GameData"));
+		Add<GameData>(gameData);
+		logic.GameData_pre = gameData;
+		GameObject bgMusic = Engine.Template(new GameObject("BgMusic"));
+		Add<AudioSource>(bgMusic);
+		logic.BgMusic_prefab = bgMusic;
+		logic.Road = RoadPrefab();
+
+		GameObject followCamera = Obj("FollowCamera", null, 0, 1, -4);
+		Camera followCam = Add<Camera>(followCamera);
+		followCam.enabled = false;
+		Add<CameraControl>(followCamera).selfCamera = selfCam;
+		man.Camera_Follow = followCam;
+		logic.followCamera = followCam;
+
+		GameObject uiCamera = Obj("UICamera", null, 50000, 0.8f, 0);
+		logic.uiCamera = Add<Camera>(uiCamera);
+
+		Look(Obj("CrackEffect", null, 0, 0, 0), "crack");
+		GameObject shadow = Obj("shadow", null, 0, -1.94f, 0);
+		Look(shadow, "shadow");
+		man.sShadow = shadow;
+
+		GameObject gameUI = Obj("GameUI", null, 0, 0, 0);
+		GameObject pauseBtn = Obj("pause_btn", gameUI, 0, 0, 0);
+		Gui(pauseBtn, "pause_btn", 420, 790, 50, 50);
+		pauseBtn.active = false;
+		logic.pPauseBtn = pauseBtn;
+
+		GameObject itemUI = Obj("ItemUI", null, 0, 0, 0);
+		Gui(Obj("startSpeedUp_btn", itemUI, 0, 0, 0), "startSpeedUp_btn", 20, 120, 80, 80).gameObject.active = false;
+		Gui(Obj("relive_btn", itemUI, 0, 0, 0), "relive_btn", 380, 120, 80, 80).gameObject.active = false;
+
+		GameObject achievement = Obj("achievement", null, 0, 0, 0);
+		Gui(Obj("achievementboard_bar", achievement, 0, 0, 0), "achievementboard_bar", 40, 380, 400, 80);
+		for (int i = 0; i < 4; i++) Gui(Obj("achievementboard_" + i, achievement, 0, 0, 0), "achievementboard_" + i, 50, 390, 60, 60);
+		GameObject text = Obj("text", achievement, 0, 0, 0);
+		for (int i = 1; i <= 24; i++) Gui(Obj("" + i, text, 0, 0, 0), "achievement_text_" + i, 110, 390, 300, 60);
+
+		GameObject guideUI = Obj("GuideUI", null, 0, 0, 0);
+		for (int i = 1; i <= 9; i++) Gui(Obj("help" + i, guideUI, 0, 0, 0), "help" + i, 90, 300, 300, 200);
+
+		Add<LoadXml>(Obj("LoadXmlObj", null, 0, 0, 0));
+
+		// The static start floor, a little below the roads, so that the first road built on it is
+		// the one stood on and counted.
+		GameObject startFloor = Box(Obj("StartFloor", null, 0, 0, 0), new Vector3(0, -2.5f, 0), new Vector3(3, 1, 3));
+		Add<MeshCollider>(startFloor);
+		logic.currentRunRoad = startFloor;
+	}
+
+	/// <summary>MainLogic's Road: a CreateRoad with its pieces, corners, coin and items.</summary>
+	static GameObject RoadPrefab()
+	{
+		GameObject road = Engine.Template(new GameObject("Road"));
+		CreateRoad create = Add<CreateRoad>(road);
+		create.aStraightWay = new GameObject[10];
+		for (int i = 0; i < 10; i++) create.aStraightWay[i] = Piece("straightway_" + (i + 1).ToString("00"));
+		create.aBlockWay = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject piece = Piece("blockway_" + (i + 1).ToString("00"));
+			if (i < 2) Box(Obj("block", piece, 0, 0, 0), new Vector3(0, fSurface + 0.5f, 0), new Vector3(3, 1, 0.5f));
+			else Box(Obj("block_s", piece, 0, 0, 0), new Vector3(0, fSurface - 0.5f, 0), new Vector3(3, 1, 1));
+			Obj("animation", piece, 0, 0, 0);
+			create.aBlockWay[i] = Engine.Template(piece);
+		}
+		create.aHoleWay = new GameObject[5];
+		for (int i = 0; i < 5; i++)
+		{
+			GameObject piece = Engine.Template(new GameObject("holeway_" + (i + 1).ToString("00")));
+			Floor(Obj("wudi", piece, 0, 0, 0));
+			Obj("none", piece, 0, 0, 0);
+			create.aHoleWay[i] = Engine.Template(piece);
+		}
+		create.LeftCorner = Corner("LeftCorner");
+		create.TCorner = Corner("TCorner");
+		GameObject coin = Engine.Template(new GameObject("Coin"));
+		Look(coin, "coin");
+		Add<CoinCollide>(coin).SmallCoin = SmallCoin();
+		create.Coin = coin;
+		create.aItem = new GameObject[] { Item<MagnetItemCollide>("item_magnet"), Item<BigCoinItemCollide>("item_bigcoin"),
+			Item<HideItemCollide>("item_hide"), Item<SpeedUpItemCollide>("item_speedup"), Item<DoubleCoinCollide>("item_doublecoin") };
+		((BigCoinItemCollide)create.aItem[1].GetComponent(typeof(BigCoinItemCollide))).uBigCoinLevel = 1;
+		return road;
+	}
+	static GameObject Piece(string sName)
+	{
+		GameObject piece = Engine.Template(new GameObject(sName));
+		Floor(piece);
+		Look(piece, sName);
+		return piece;
+	}
+	/// <summary>A corner cell with a wall ahead; its exit and top are what its mirror flips.</summary>
+	static GameObject Corner(string sName)
+	{
+		GameObject corner = Piece(sName);
+		Box(Obj("wall", corner, 0, 0, 0), new Vector3(0, fSurface + 1.5f, 2), new Vector3(3, 3, 1));
+		Obj("top", corner, 0, 0, 0);
+		Obj("exit", corner, 0, 0, 0);
+		return Engine.Template(corner);
+	}
+	static GameObject Item<T>(string sName) where T : Component
+	{
+		GameObject item = Engine.Template(new GameObject(sName));
+		Look(item, sName);
+		Add<T>(item);
+		return item;
+	}
+	static GameObject SmallCoin()
+	{
+		GameObject small = Engine.Template(new GameObject("SmallCoin"));
+		Gui(small, "smallcoin", 0, 0, 0, 0);
+		Add<SmallCoinMove>(small);
+		return small;
+	}
+
+	static void UI_start_2D()
+	{
+		GameObject root = Obj("UI_start", null, 0, 0, 0);
+		Add<UI_start>(root);
+		Add<UiPositionAdjust>(root);
+		GameObject group = Obj("Group", root, 0, 0, 0);
+		Button(group, "UI_start_2D_start_btn", 0, 0.05f);
+		Button(group, "UI_start_2D_help_btn", -0.12f, -0.12f);
+		Button(group, "UI_start_2D_high_score_btn", 0, -0.12f);
+		Button(group, "UI_start_2D_setting_btn", 0.12f, -0.12f);
+		Button(group, "UI_start_2D_store_btn", -0.06f, -0.24f);
+		Button(group, "UI_start_2D_success_btn", 0.06f, -0.24f);
+	}
+	/// <summary>A 3D button: "normal" and "press" children with blank box meshes on the UI layer.</summary>
+	public static GameObject Button(GameObject parent, string sName, float fX, float fY)
+	{
+		GameObject button = Obj(sName, parent, fX, fY, 0);
+		foreach (string sState in new[] { "normal", "press" })
+		{
+			GameObject state = Box(Obj(sState, button, 0, 0, 0), Vector3.zero, new Vector3(0.1f, 0.06f, 0.01f));
+			state.layer = uUiLayer;
+			Look(state, sName + "_" + sState);
+		}
+		return button;
+	}
+}
