@@ -155,7 +155,7 @@ public static class Levels
 		for (int i = 0; i < 4; i++)
 		{
 			GameObject piece = Piece("blockway_" + (i + 1).ToString("00"));
-			if (i < 2) Box(Obj("block", piece, 0, 0, 0), new Vector3(0, fSurface + 0.5f, 0), new Vector3(3, 1, 0.5f));
+			if (i < 2) Box(Obj("block", piece, 0, 0, 0), new Vector3(0, fSurface + 0.25f, 0), new Vector3(3, 0.5f, 0.5f));
 			else Box(Obj("block_s", piece, 0, 0, 0), new Vector3(0, fSurface - 0.5f, 0), new Vector3(3, 1, 1));
 			Obj("animation", piece, 0, 0, 0);
 			create.aBlockWay[i] = Engine.Template(piece);
@@ -165,6 +165,7 @@ public static class Levels
 		{
 			GameObject piece = Engine.Template(new GameObject("holeway_" + (i + 1).ToString("00")));
 			Floor(Obj("wudi", piece, 0, 0, 0));
+			Rails(piece);
 			Obj("none", piece, 0, 0, 0);
 			create.aHoleWay[i] = Engine.Template(piece);
 		}
@@ -184,12 +185,21 @@ public static class Levels
 		GameObject piece = Engine.Template(new GameObject(sName));
 		Floor(piece);
 		Look(piece, sName);
+		Rails(piece);
 		return piece;
+	}
+	/// <summary>Side rails along a cell, tall enough that no jump clears them: they keep a sideways nudge on the road.</summary>
+	static void Rails(GameObject piece)
+	{
+		Box(Obj("rail", piece, -1.75f, 0, 0), new Vector3(0, fSurface + 1.5f, 0), new Vector3(0.5f, 3, 3));
+		Box(Obj("rail", piece, 1.75f, 0, 0), new Vector3(0, fSurface + 1.5f, 0), new Vector3(0.5f, 3, 3));
 	}
 	/// <summary>A corner cell with a wall ahead; its exit and top are what its mirror flips.</summary>
 	static GameObject Corner(string sName)
 	{
-		GameObject corner = Piece(sName);
+		GameObject corner = Engine.Template(new GameObject(sName));
+		Floor(corner);
+		Look(corner, sName);
 		Box(Obj("wall", corner, 0, 0, 0), new Vector3(0, fSurface + 1.5f, 2), new Vector3(3, 3, 1));
 		Obj("top", corner, 0, 0, 0);
 		Obj("exit", corner, 0, 0, 0);

@@ -41,6 +41,59 @@ public class Play
 		TapAt("/UI_start/Group/UI_start_2D_start_btn/normal");
 		return this;
 	}
+	/// <summary>Plays frames with no input until bDone, at most uMax.</summary>
+	public bool Until(Func<bool> bDone, int uMax)
+	{
+		for (int i = 0; i < uMax && !bDone(); i++) Frames(1);
+		return bDone();
+	}
+	public void Swipe(float fDx, float fDy) { Do("swipe 240 400 " + (240 + fDx) + " " + (400 + fDy)); }
+	public void SwipeTurn(int nDirection) { Swipe(nDirection * 150, 0); }
+
+	/// <summary>
+	/// Plays frames until bDone or uMax frames: turns at each corner (right at a right corner, else
+	/// left) and jumps every "hole", "block" and "block_s" ahead, but the one named sLetHit.
+	/// </summary>
+	public bool Run(Func<bool> bDone, int uMax, string sLetHit = null)
+	{
+		for (int i = 0; i < uMax; i++)
+		{
+			if (bDone()) return true;
+			ControlMan man = Man;
+			string sAhead = HazardAhead(5);
+			bool bNearCorner = man.currentCorner != null && Vector3.Distance(man.currentCorner.position, Player.position) <= 9;
+			if (!man.bFailed && bNearCorner && !man.bAlreadyTurn && man.uTurning == 0 && man.bTouchNewRoad && man.uCorrectTurnDirection == 0)
+				SwipeTurn(man.uCurrentCornerType == 1 ? 1 : -1);
+			else if (!man.bFailed && sAhead != null && !man.bJump && sAhead != sLetHit)
+				Swipe(0, 150);
+			else
+				Frames(1);
+		}
+		return bDone();
+	}
+	/// <summary>"hole", "block" or "block_s" for the nearest such piece ahead of the runner within fRange.</summary>
+	public static string HazardAhead(float fRange)
+	{
+		Transform p = Player;
+		foreach (GameObject road in Engine.Roots())
+		{
+			if (road.name != "Road(Clone)") continue;
+			foreach (Transform piece in road.transform)
+			{
+				if (!piece.name.StartsWith("holeway") && !piece.name.StartsWith("blockway")) continue;
+				Vector3 d = piece.position - p.position;
+				float fAhead = d.x * p.forward.x + d.z * p.forward.z;
+				float fSide = d.x * p.forward.z - d.z * p.forward.x;
+				if (fAhead > 0 && fAhead <= fRange && Math.Abs(fSide) < 1.6f)
+				{
+					foreach (Transform child in piece)
+						if (child.name == "block" || child.name == "block_s") return child.name;
+					if (piece.name.StartsWith("holeway")) return "hole";
+				}
+			}
+		}
+		return null;
+	}
 	public static MainLogic Logic { get { return Get<MainLogic>("/MainLogic"); } }
 	public static ControlMan Man { get { return Get<ControlMan>("/Player"); } }
 	public static Transform Player { get { return Obj("/Player").transform; } }

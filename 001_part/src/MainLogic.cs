@@ -9,7 +9,7 @@ public class MainLogic : MonoBehaviour
 	public int uCreateRoadCount = 0;
 	public int uRoadCellLength = 5;
 	public int uMapLength;
-	public int uCurrentRoadRotation = 90;
+	public int uCurrentRoadRotation = 0;
 	public UnityScript.Lang.Array abRoadExit = new UnityScript.Lang.Array();
 	public GameObject currentRunRoad;
 	public GameObject currentRunRoadCell;
