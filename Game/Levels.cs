@@ -15,6 +15,11 @@ public static class Levels
 		Engine.RegisterLevel("UI_loading", UI_loading);
 		Engine.RegisterLevel("GameScene", GameScene);
 		Engine.RegisterLevel("UI_start_2D", UI_start_2D);
+		Engine.RegisterLevel("UI_setting_2D", UI_setting_2D);
+		Engine.RegisterLevel("UI_store_2D", UI_store_2D);
+		Engine.RegisterLevel("UI_stats_2D", UI_stats_2D);
+		Engine.RegisterLevel("UI_objective_2D", UI_objective_2D);
+		Engine.RegisterLevel("UI_help_2D", UI_help_2D);
 	}
 
 	public static GameObject Obj(string sName, GameObject parent, float fX, float fY, float fZ)
@@ -220,12 +225,32 @@ public static class Levels
 		return small;
 	}
 
+	/// <summary>A UI screen's root with its script and UiPositionAdjust; returns its Group.</summary>
+	static GameObject Screen<T>(string sName, out T script) where T : Component
+	{
+		GameObject root = Obj(sName, null, 0, 0, 0);
+		script = Add<T>(root);
+		Add<UiPositionAdjust>(root);
+		return Obj("Group", root, 0, 0, 0);
+	}
+	/// <summary>A digit: a Number3D with 12 cells, named for what they show.</summary>
+	public static GameObject Digit(string sName)
+	{
+		GameObject digit = new GameObject(sName);
+		Number3D number = Add<Number3D>(digit);
+		number.aNumCell = new GameObject[12];
+		for (int i = 0; i < 12; i++)
+		{
+			string sCell = i < 10 ? "" + i : i == 10 ? "comma" : "blank";
+			number.aNumCell[i] = Obj(sCell, digit, 0, 0, 0);
+			Look(number.aNumCell[i], sName + "_" + sCell);
+		}
+		return Engine.Template(digit);
+	}
+
 	static void UI_start_2D()
 	{
-		GameObject root = Obj("UI_start", null, 0, 0, 0);
-		Add<UI_start>(root);
-		Add<UiPositionAdjust>(root);
-		GameObject group = Obj("Group", root, 0, 0, 0);
+		GameObject group = Screen("UI_start", out UI_start start);
 		Button(group, "UI_start_2D_start_btn", 0, 0.05f);
 		Button(group, "UI_start_2D_help_btn", -0.12f, -0.12f);
 		Button(group, "UI_start_2D_high_score_btn", 0, -0.12f);
@@ -244,5 +269,67 @@ public static class Levels
 			Look(state, sName + "_" + sState);
 		}
 		return button;
+	}
+
+	static void UI_setting_2D()
+	{
+		GameObject group = Screen("UI_setting", out UI_setting setting);
+		Button(group, "UI_setting_music_btn", -0.1f, 0.2f);
+		Button(group, "UI_setting_sound_btn", 0.1f, 0.2f);
+		Button(group, "UI_setting_invert_x_btn", -0.1f, 0.1f);
+		Button(group, "UI_setting_invert_y_btn", 0.1f, 0.1f);
+		GameObject bar = Obj("UI_setting_loading_bar", group, 0, 0, 0);
+		Look(Obj("loading_bar_control", bar, 0, 0, -0.01f), "loading_bar_control");
+		GameObject track = Box(Obj("loading_bar", bar, 0, 0, 0), Vector3.zero, new Vector3(0.24f, 0.02f, 0.01f));
+		track.layer = uUiLayer;
+		Look(track, "loading_bar");
+		Button(group, "UI_setting_low_press", -0.15f, -0.1f);
+		Button(group, "UI_setting_high_press", 0.15f, -0.1f);
+		Button(group, "UI_setting_back", 0, -0.25f);
+	}
+
+	static void UI_store_2D()
+	{
+		GameObject group = Screen("UI_store", out UI_store store);
+		store.num_prefab = Digit("num");
+		GameObject star = new GameObject("FiveStar");
+		Look(Obj("normal", star, 0, 0, 0), "star_normal");
+		Look(Obj("press", star, 0, 0, 0), "star_press");
+		store.FiveStar = Engine.Template(star);
+		string[] aItems = { "UI_store_2D_water_btn", "UI_store_2D_magnet_btn", "UI_store_2D_invisible_btn", "UI_store_2D_accele_btn",
+			"UI_store_2D_water_cance_btn", "UI_store_2D_2nd_life", "UI_store_2D_boost_ahead" };
+		for (int i = 0; i < 7; i++) Button(group, aItems[i], -0.12f, 0.2f - i * 0.08f);
+		Button(group, "UI_store_2D_pay_icon", 0.15f, 0.3f);
+		Look(Obj("UI_store_2D_confirm_window", group, 0, 0, -0.02f), "UI_store_2D_confirm_window");
+		Button(group, "UI_store_2D_btn_yes", -0.06f, -0.05f);
+		Button(group, "UI_store_2D_btn_no", 0.06f, -0.05f);
+		Button(group, "UI_store_2D_btn_back", 0.15f, -0.3f);
+	}
+
+	static void UI_stats_2D()
+	{
+		GameObject group = Screen("UI_stats", out UI_stats stats);
+		stats.num_glod_prefab = Digit("num_glod");
+		Button(group, "UI_stats_2D_btn_back", 0, -0.3f);
+	}
+
+	static void UI_objective_2D()
+	{
+		GameObject group = Screen("UI_objective", out UI_objective objective);
+		for (int i = 1; i <= 24; i++)
+		{
+			GameObject cell = Obj("UI_objective_2D_" + i, group, 0, 0.2f - (i - 1) % 4 * 0.1f, 0);
+			Look(Obj("lock", cell, 0, 0, 0), "achievement_lock_" + i);
+			Look(Obj("unlock", cell, 0, 0, 0), "achievement_unlock_" + i);
+		}
+		Button(group, "UI_objective_2D_left_arrow", -0.15f, -0.2f);
+		Button(group, "UI_objective_2D_right_arrow", 0.15f, -0.2f);
+		Button(group, "UI_objective_2D_btn_back", 0, -0.3f);
+	}
+
+	static void UI_help_2D()
+	{
+		GameObject group = Screen("UI_help", out UI_help help);
+		Button(group, "UI_help_2D_btn_back", 0, -0.3f);
 	}
 }

@@ -94,6 +94,24 @@ public class Play
 		}
 		return null;
 	}
+	/// <summary>The digits that the Number3D objects named sName under sParent show, in order.</summary>
+	public static string Digits(string sParent, string sName)
+	{
+		string s = "";
+		foreach (Transform t in Obj(sParent).transform)
+			if (t.name == sName)
+				foreach (Transform cell in t) if (cell.gameObject.active) s += cell.name;
+		return s;
+	}
+	public static bool Shown(string sPath) { return Obj(sPath) != null && Obj(sPath).active; }
+	/// <summary>Boots to the start menu, taps one of its buttons and lets the screen open.</summary>
+	public Play Open(string sButton)
+	{
+		Frames(32);
+		TapAt("/UI_start/Group/UI_start_2D_" + sButton + "/normal");
+		Frames(2);
+		return this;
+	}
 	public static MainLogic Logic { get { return Get<MainLogic>("/MainLogic"); } }
 	public static ControlMan Man { get { return Get<ControlMan>("/Player"); } }
 	public static Transform Player { get { return Obj("/Player").transform; } }

@@ -158,11 +158,11 @@ public class UI_start : MonoBehaviour {
 			findobj = GameObject.Find("UI_start/Group/UI_start_2D_help_btn");
 			findscript = (button3D)findobj.GetComponent(typeof(button3D));
 			if(findobj != null && findscript.release(Input.mousePosition)){
-				// Tapping help also unlocks achievement 6, both in the stored preferences and
-				// through MainLogic.
+				// Tapping help also unlocks achievement 6 through MainLogic, which stores it and
+				// queues its pop-up.
 				Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.escape2012");
 				//此处给予 救助成就
-				PlayerPrefs.SetInt("achievement"+6, 1); MainLogicScript.newAchieveMent(6);
+				MainLogicScript.newAchieveMent(6);
 			}
 		}
 			

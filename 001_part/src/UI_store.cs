@@ -230,10 +230,12 @@ public class UI_store : MonoBehaviour {
 				// The shop destroys itself and loads the next screen additively on top of the
 				// scene.
 				Destroy(gameObject);
-				if (!MainLogicScript.bStartGame)
+				// bUIAutoMove is false once a run has started, so the store goes back to the death
+				// screen it was opened from; at the start menu it is true.
+				if (!MainLogicScript.bUIAutoMove)
 					Application.LoadLevelAdditive("UI_dead_2D");
 				else {
-					// When a game is running, time is restarted before the start screen is loaded.
+					// At the start menu, time is restarted before the start screen is loaded.
 					Time.timeScale = 1;
 					Application.LoadLevelAdditive("UI_start_2D");
 				}
