@@ -20,6 +20,8 @@ public static class Levels
 		Engine.RegisterLevel("UI_stats_2D", UI_stats_2D);
 		Engine.RegisterLevel("UI_objective_2D", UI_objective_2D);
 		Engine.RegisterLevel("UI_help_2D", UI_help_2D);
+		Engine.RegisterLevel("UI_pause_2D", UI_pause_2D);
+		Engine.RegisterLevel("UI_dead_2D", UI_dead_2D);
 	}
 
 	public static GameObject Obj(string sName, GameObject parent, float fX, float fY, float fZ)
@@ -122,14 +124,10 @@ public static class Levels
 		man.sShadow = shadow;
 
 		GameObject gameUI = Obj("GameUI", null, 0, 0, 0);
-		GameObject pauseBtn = Obj("pause_btn", gameUI, 0, 0, 0);
-		Gui(pauseBtn, "pause_btn", 420, 790, 50, 50);
-		pauseBtn.active = false;
-		logic.pPauseBtn = pauseBtn;
-
+		logic.pPauseBtn = GuiButton(gameUI, "pause_btn", 420, 790, 50, 50);
 		GameObject itemUI = Obj("ItemUI", null, 0, 0, 0);
-		Gui(Obj("startSpeedUp_btn", itemUI, 0, 0, 0), "startSpeedUp_btn", 20, 120, 80, 80).gameObject.active = false;
-		Gui(Obj("relive_btn", itemUI, 0, 0, 0), "relive_btn", 380, 120, 80, 80).gameObject.active = false;
+		GuiButton(itemUI, "startSpeedUp_btn", 20, 120, 80, 80);
+		GuiButton(itemUI, "relive_btn", 380, 120, 80, 80);
 
 		GameObject achievement = Obj("achievement", null, 0, 0, 0);
 		Gui(Obj("achievementboard_bar", achievement, 0, 0, 0), "achievementboard_bar", 40, 380, 400, 80);
@@ -147,6 +145,18 @@ public static class Levels
 		GameObject startFloor = Box(Obj("StartFloor", null, 0, 0, 0), new Vector3(0, -2.5f, 0), new Vector3(3, 1, 3));
 		Add<MeshCollider>(startFloor);
 		logic.currentRunRoad = startFloor;
+	}
+
+	/// <summary>A GUITexture button, inactive until a run shows it, that reports its taps to its own ButtonAction.</summary>
+	static GameObject GuiButton(GameObject parent, string sName, float fX, float fY, float fWidth, float fHeight)
+	{
+		GameObject go = Obj(sName, parent, 0, 0, 0);
+		Gui(go, sName, fX, fY, fWidth, fHeight);
+		Add<button>(go).pressedTexture = new Texture2D(sName + "_press");
+		Add<ButtonAction>(go);
+		((button)go.GetComponent(typeof(button))).sender = go;
+		go.active = false;
+		return go;
 	}
 
 	/// <summary>MainLogic's Road: a CreateRoad with its pieces, corners, coin and items.</summary>
@@ -331,5 +341,33 @@ public static class Levels
 	{
 		GameObject group = Screen("UI_help", out UI_help help);
 		Button(group, "UI_help_2D_btn_back", 0, -0.3f);
+	}
+
+	static void UI_pause_2D()
+	{
+		GameObject group = Screen("UI_pause", out UI_pause pause);
+		pause.num_prefab = Digit("num");
+		pause.num_glod_prefab = Digit("num_glod");
+		GameObject digit = new GameObject("CountDownDigit");
+		Gui(digit, "countdown_0", 0, 0, 0, 0);
+		UISprite2D sprite = Add<UISprite2D>(digit);
+		sprite.aFrameTextures = new Texture2D[10];
+		for (int i = 0; i < 10; i++) sprite.aFrameTextures[i] = new Texture2D("countdown_" + i);
+		GameObject countDown = new GameObject("CountDownNum");
+		Add<CountDownNum>(countDown).DistanceNum = Engine.Template(digit);
+		pause.CountDownNumPrefer = Engine.Template(countDown);
+		Button(group, "UI_Pause_2D_resume_btn", 0, -0.1f);
+		Button(group, "UI_Pause_2D_main_menu_btn", -0.12f, -0.22f);
+		Button(group, "UI_Pause_2D_new_game_btn", 0.12f, -0.22f);
+	}
+
+	static void UI_dead_2D()
+	{
+		GameObject group = Screen("UI_dead", out UI_dead dead);
+		dead.num_prefab = Digit("num");
+		dead.num_glod_prefab = Digit("num_glod");
+		Button(group, "UI_Dead_2D_run_again_btn", 0, -0.1f);
+		Button(group, "UI_Dead_2D_main_menu_btn", -0.12f, -0.22f);
+		Button(group, "UI_Dead_2D_store_btn", 0.12f, -0.22f);
 	}
 }

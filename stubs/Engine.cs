@@ -89,11 +89,12 @@ namespace UnityEngine
 					Print(inner.GetType().Name + " in " + mb.GetType().Name + "." + sMessage + ": " + inner.Message);
 			}
 		}
-		/// <summary>Awake, then UnityScript's Main where the class has one.</summary>
+		/// <summary>Awake, then UnityScript's Main where the class has one: once, when its object is first active.</summary>
 		internal static void Create(Component c)
 		{
-			if (c is MonoBehaviour mb && mb.gameObject.active)
+			if (c is MonoBehaviour mb && mb.gameObject.active && !mb.bAwoken)
 			{
+				mb.bAwoken = true;
 				Call(mb, "Awake");
 				Call(mb, "Main");
 			}

@@ -67,7 +67,16 @@ namespace UnityEngine
 			Engine.aObjects.Add(this);
 		}
 		public GameObject gameObject { get { return this; } }
-		public bool active { get { return bActive; } set { bActive = value; } }
+		public bool active
+		{
+			get { return bActive; }
+			set
+			{
+				bool bWaking = value && !bActive && !bTemplate && Engine.uBuildDepth == 0;
+				bActive = value;
+				if (bWaking) foreach (Component c in aComponents.ToArray()) Engine.Create(c);
+			}
+		}
 		public GUITexture guiTexture { get { return (GUITexture)GetComponent(typeof(GUITexture)); } }
 		public Renderer renderer { get { return (Renderer)GetComponent(typeof(Renderer)); } }
 		public Animation animation { get { return (Animation)GetComponent(typeof(Animation)); } }
@@ -132,7 +141,7 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool bStarted;
+		internal bool bStarted, bAwoken;
 		public static void print(object message) { Debug.Log(message); }
 	}
 }

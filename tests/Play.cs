@@ -34,6 +34,12 @@ public class Play
 		Vector3 p = Get<Camera>("/UICamera").WorldToScreenPoint(v);
 		Do("tap " + p.x + " " + p.y);
 	}
+	/// <summary>Taps the middle of the GUITexture at sPath.</summary>
+	public void TapGui(string sPath)
+	{
+		Rect r = Get<GUITexture>(sPath).screenRect;
+		Do("tap " + (r.x + r.width / 2) + " " + (r.y + r.height / 2));
+	}
 	/// <summary>Boots to the start menu and taps its start button.</summary>
 	public Play StartRun()
 	{

@@ -71,9 +71,9 @@ public class RunTests
 	}
 
 	[Theory]
-	[InlineData(-1, 180f)]
-	[InlineData(1, 0f)]
-	public void ATurnSwipeNearACornerTurnsThatWay(int nDirection, float fNextYaw)
+	[InlineData(-1)]
+	[InlineData(1)]
+	public void ATurnSwipeNearACornerTurnsThatWay(int nDirection)
 	{
 		Play play = NewRun();
 		play.Run(() => Play.Man.uTurning != 0, 100);

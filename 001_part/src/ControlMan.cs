@@ -688,6 +688,7 @@ public class ControlMan : MonoBehaviour
 		RunnerMove script = (RunnerMove)(placeholder.GetComponent(typeof(RunnerMove)));
 		script.reset();
 		MainLogicScript.bRelive = false;
+		MainLogicScript.afItemElapseTime[3] = 0;
 		MainLogicScript.bSpeedUping = true;
 		playerMaterial.renderer.material.mainTexture = powerMaterial;
 		playerMaterial.renderer.material.shader = shaderTransparent;
