@@ -125,6 +125,8 @@ public static class Levels
 
 		GameObject gameUI = Obj("GameUI", null, 0, 0, 0);
 		logic.pPauseBtn = GuiButton(gameUI, "pause_btn", 420, 790, 50, 50);
+		Gui(Obj("coinvalue_bar", gameUI, 0, 0, 0), "coinvalue_bar", 20, 490, 16, 1).gameObject.active = false;
+		Gui(Obj("coinvalue_bar_top", gameUI, 0, 0, 0), "coinvalue_bar_top", 14, 490, 28, 12).gameObject.active = false;
 		GameObject itemUI = Obj("ItemUI", null, 0, 0, 0);
 		GuiButton(itemUI, "startSpeedUp_btn", 20, 120, 80, 80);
 		GuiButton(itemUI, "relive_btn", 380, 120, 80, 80);
@@ -179,7 +181,7 @@ public static class Levels
 		for (int i = 0; i < 5; i++)
 		{
 			GameObject piece = Engine.Template(new GameObject("holeway_" + (i + 1).ToString("00")));
-			Floor(Obj("wudi", piece, 0, 0, 0));
+			Look(Floor(Obj("wudi", piece, 0, 0, 0)), "wudi");
 			Rails(piece);
 			Obj("none", piece, 0, 0, 0);
 			create.aHoleWay[i] = Engine.Template(piece);

@@ -145,6 +145,8 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		internal bool bPlaying;
+		/// <summary>Whether Play was the last call, for the host and tests.</summary>
+		public bool isPlaying { get { return bPlaying; } }
 		public int particleCount { get { return 0; } }
 		public void Play() { bPlaying = true; }
 		public void Stop() { bPlaying = false; }
