@@ -74,7 +74,19 @@ public static class Levels
 		clips.AddClip("slip", 0.8f);
 		clips.AddClip("slowdown", 0.6f);
 		clips.AddClip("dead", 1f);
+		Add<PlayerTest>(runner);
 		Look(Obj("runner", runner, 0, 0, -0.3224705f), "runner");
+		GameObject effect = Obj("effect", player, 0, 0, 0);
+		Look(effect, "effect_0");
+		Animation2D sheet = Add<Animation2D>(effect);
+		sheet.fps = 0.1f;
+		PlaneAnimation3D plane = Add<PlaneAnimation3D>(effect);
+		plane.aFrameTextures = new Texture2D[4];
+		for (int i = 0; i < 4; i++) plane.aFrameTextures[i] = new Texture2D("effect_" + i);
+		plane.asSpriteAction = new[] { "0,3,0" };
+		plane.fPlaySpeed = 0.1f;
+		plane.bPlaying = true;
+		plane.bLoop = true;
 		GameObject selfCamera = Obj("SelfCamera", player, 0, 2.2f, -3);
 		Camera selfCam = Add<Camera>(selfCamera);
 		Add<SelfCameraControl>(selfCamera);
@@ -107,6 +119,13 @@ public static class Levels
 		Add<AudioSource>(bgMusic);
 		logic.BgMusic_prefab = bgMusic;
 		logic.Road = RoadPrefab();
+		GameObject remind = new GameObject("DistanceNumRemind");
+		Add<distanceNumRemind>(remind).DistanceNum = SpriteDigit();
+		logic.DistanceNumRemind = Engine.Template(remind);
+		GameObject board = new GameObject("boardremind");
+		Gui(board, "boardremind", -120, 300, 240, 80);
+		Add<UIBoardMove>(board);
+		logic.boardremind_prefab = Engine.Template(board);
 
 		GameObject followCamera = Obj("FollowCamera", null, 0, 1, -4);
 		Camera followCam = Add<Camera>(followCamera);
@@ -115,30 +134,45 @@ public static class Levels
 		man.Camera_Follow = followCam;
 		logic.followCamera = followCam;
 
-		GameObject uiCamera = Obj("UICamera", null, 50000, 0.8f, 0);
+		GameObject uiCamera = Obj("UICamera", null, 0, 0, 0);
 		logic.uiCamera = Add<Camera>(uiCamera);
+		Add<UiCameraPositionAdjust>(uiCamera);
 
-		Look(Obj("CrackEffect", null, 0, 0, 0), "crack");
+		GameObject crack = Obj("CrackEffect", null, 0, 0, 0);
+		Look(crack, "crack");
+		Add<CrackEffect>(crack);
 		GameObject shadow = Obj("shadow", null, 0, -1.94f, 0);
 		Look(shadow, "shadow");
+		Add<ShadowManager>(shadow);
 		man.sShadow = shadow;
+		Add<Fps>(Obj("FPS", null, 0.02f, 0.98f, 0)).gameObject.AddComponent(typeof(GUIText));
 
 		GameObject gameUI = Obj("GameUI", null, 0, 0, 0);
 		logic.pPauseBtn = GuiButton(gameUI, "pause_btn", 420, 790, 50, 50);
-		Gui(Obj("coinvalue_bar", gameUI, 0, 0, 0), "coinvalue_bar", 20, 490, 16, 1).gameObject.active = false;
-		Gui(Obj("coinvalue_bar_top", gameUI, 0, 0, 0), "coinvalue_bar_top", 14, 490, 28, 12).gameObject.active = false;
+		Add<GuiAutoPosition>(Gui(Obj("coinvalue_bar", gameUI, 0, 0, 0), "coinvalue_bar", 20, 490, 16, 1).gameObject);
+		Add<GuiAutoPosition>(Gui(Obj("coinvalue_bar_top", gameUI, 0, 0, 0), "coinvalue_bar_top", 14, 490, 28, 12).gameObject);
+		Add<CoinNum>(Obj("asCoinNum", gameUI, 0, 0, 0)).DistanceNum = SpriteDigit();
+		Add<distanceNum>(Obj("asDistanceNum", gameUI, 0, 0, 0)).DistanceNum = SpriteDigit();
+		foreach (Transform t in gameUI.transform) t.gameObject.active = false;
 		GameObject itemUI = Obj("ItemUI", null, 0, 0, 0);
 		GuiButton(itemUI, "startSpeedUp_btn", 20, 120, 80, 80);
 		GuiButton(itemUI, "relive_btn", 380, 120, 80, 80);
+		Add<GuiAutoPosition>(logic.pPauseBtn);
 
 		GameObject achievement = Obj("achievement", null, 0, 0, 0);
-		Gui(Obj("achievementboard_bar", achievement, 0, 0, 0), "achievementboard_bar", 40, 380, 400, 80);
-		for (int i = 0; i < 4; i++) Gui(Obj("achievementboard_" + i, achievement, 0, 0, 0), "achievementboard_" + i, 50, 390, 60, 60);
+		Add<AchievementBoard>(achievement);
+		Add<AchieveMentMove>(Gui(Obj("achievementboard_bar", achievement, 0, 0, 0), "achievementboard_bar", 40, 380, 400, 80).gameObject);
+		for (int i = 0; i < 4; i++) Add<AchieveMentItemMove>(Gui(Obj("achievementboard_" + i, achievement, 0, 0, 0), "achievementboard_" + i, 50, 390, 60, 60).gameObject);
 		GameObject text = Obj("text", achievement, 0, 0, 0);
 		for (int i = 1; i <= 24; i++) Gui(Obj("" + i, text, 0, 0, 0), "achievement_text_" + i, 110, 390, 300, 60);
 
 		GameObject guideUI = Obj("GuideUI", null, 0, 0, 0);
 		for (int i = 1; i <= 9; i++) Gui(Obj("help" + i, guideUI, 0, 0, 0), "help" + i, 90, 300, 300, 200);
+		// The swipe prompts move the way they show: help6 left, help7 right, help8 up, help9 down.
+		Add<GuideGuiMove>(GameObject.Find("/GuideUI/help6")).bMoveLeft = true;
+		Add<GuideGuiMove>(GameObject.Find("/GuideUI/help7")).bMoveRight = true;
+		Add<GuideGuiMove>(GameObject.Find("/GuideUI/help8")).bMoveUp = true;
+		Add<GuideGuiMove>(GameObject.Find("/GuideUI/help9")).bMoveDown = true;
 
 		Add<LoadXml>(Obj("LoadXmlObj", null, 0, 0, 0));
 
@@ -174,7 +208,7 @@ public static class Levels
 			GameObject piece = Piece("blockway_" + (i + 1).ToString("00"));
 			if (i < 2) Box(Obj("block", piece, 0, 0, 0), new Vector3(0, fSurface + 0.25f, 0), new Vector3(3, 0.5f, 0.5f));
 			else Box(Obj("block_s", piece, 0, 0, 0), new Vector3(0, fSurface - 0.5f, 0), new Vector3(3, 1, 1));
-			Obj("animation", piece, 0, 0, 0);
+			Animated<BlockAndHoleAnimation>(Obj("animation", piece, 0, 0, 0), "block_animation");
 			create.aBlockWay[i] = Engine.Template(piece);
 		}
 		create.aHoleWay = new GameObject[5];
@@ -197,6 +231,22 @@ public static class Levels
 		((BigCoinItemCollide)create.aItem[1].GetComponent(typeof(BigCoinItemCollide))).uBigCoinLevel = 1;
 		return road;
 	}
+	/// <summary>A script that plays its object's one clip when the runner comes near.</summary>
+	static void Animated<T>(GameObject go, string sClip) where T : Component
+	{
+		Add<Animation>(go).AddClip(sClip, 1);
+		Add<T>(go);
+	}
+	/// <summary>A GUITexture digit for the HUD: a UISprite2D with frames 0 to 9 and "m".</summary>
+	static GameObject SpriteDigit()
+	{
+		GameObject digit = new GameObject("num_sprite");
+		Gui(digit, "num_sprite_0", 0, 0, 0, 0);
+		UISprite2D sprite = Add<UISprite2D>(digit);
+		sprite.aFrameTextures = new Texture2D[11];
+		for (int i = 0; i < 11; i++) sprite.aFrameTextures[i] = new Texture2D("num_sprite_" + (i < 10 ? "" + i : "m"));
+		return Engine.Template(digit);
+	}
 	static GameObject Piece(string sName)
 	{
 		GameObject piece = Engine.Template(new GameObject(sName));
@@ -217,7 +267,7 @@ public static class Levels
 		GameObject corner = Engine.Template(new GameObject(sName));
 		Floor(corner);
 		Look(corner, sName);
-		Box(Obj("wall", corner, 0, 0, 0), new Vector3(0, fSurface + 1.5f, 2), new Vector3(3, 3, 1));
+		Animated<WallAnimation>(Box(Obj("wall", corner, 0, 0, 0), new Vector3(0, fSurface + 1.5f, 2), new Vector3(3, 3, 1)), "wall_animation");
 		Obj("top", corner, 0, 0, 0);
 		Obj("exit", corner, 0, 0, 0);
 		return Engine.Template(corner);
@@ -243,7 +293,9 @@ public static class Levels
 		GameObject root = Obj(sName, null, 0, 0, 0);
 		script = Add<T>(root);
 		Add<UiPositionAdjust>(root);
-		return Obj("Group", root, 0, 0, 0);
+		// UiPositionAdjust holds the root at height 0.8 while the UICamera follows the runner's
+		// camera at height 0: the group sits 0.8 below its root, in the camera's view.
+		return Obj("Group", root, 0, -0.8f, 0);
 	}
 	/// <summary>A digit: a Number3D with 12 cells, named for what they show.</summary>
 	public static GameObject Digit(string sName)

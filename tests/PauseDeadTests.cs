@@ -3,13 +3,6 @@ using Xunit;
 
 public class PauseDeadTests
 {
-	static Play NewRun(params string[] aPrefs)
-	{
-		string[] aAll = new string[aPrefs.Length + 4];
-		new[] { "save file exit=1", "isguide=0", "music=1", "sfx=1" }.CopyTo(aAll, 0);
-		aPrefs.CopyTo(aAll, 4);
-		return new Play(aAll).StartRun();
-	}
 	/// <summary>Lets the runner die at the next wall and the death screen open.</summary>
 	static void DieAtWall(Play play)
 	{
@@ -22,7 +15,7 @@ public class PauseDeadTests
 	[Fact]
 	public void PauseShowsTheRunAndResumeCountsDownThenGoesOn()
 	{
-		Play play = NewRun();
+		Play play = Play.NewRun();
 		play.Frames(30);
 		play.TapGui("/GameUI/pause_btn");
 		play.Frames(2);
@@ -60,7 +53,7 @@ public class PauseDeadTests
 	[InlineData("UI_Pause_2D_new_game_btn", true)]
 	public void PauseMainMenuAndNewGameReloadTheGame(string sButton, bool bRunning)
 	{
-		Play play = NewRun();
+		Play play = Play.NewRun();
 		play.Frames(30);
 		play.TapGui("/GameUI/pause_btn");
 		play.Frames(2);
@@ -76,7 +69,7 @@ public class PauseDeadTests
 	[Fact]
 	public void DeathScreenShowsTheRunSavesItsRecordsOnceAndRunsAgain()
 	{
-		Play play = NewRun("highest Score=5", "total distance=100");
+		Play play = Play.NewRun("highest Score=5", "total distance=100");
 		DieAtWall(play);
 		int uScore = (int)Play.Logic.uGameScore, uDistance = Play.Logic.uRunDistance, uCoins = Play.Get<GameData>("/GameData(Clone)").uGetCoinNum;
 		Assert.Equal(uScore.ToString("00000000") + uDistance.ToString("00000000"), Digits2("/UI_dead/Group"));
@@ -105,7 +98,7 @@ public class PauseDeadTests
 	[Fact]
 	public void DeathScreenMainMenuReturnsToTheStartMenuWithTheRunnerIdle()
 	{
-		Play play = NewRun("killad=1");
+		Play play = Play.NewRun("killad=1");
 		DieAtWall(play);
 		Assert.DoesNotContain(".showAd", play.aPrinted[play.aPrinted.Count - 1]);
 		play.TapAt("/UI_dead/Group/UI_Dead_2D_main_menu_btn/normal");
@@ -119,7 +112,7 @@ public class PauseDeadTests
 	[Fact]
 	public void RecordsOnlyRiseAndTotalsCapAt99999999()
 	{
-		Play play = NewRun("highest Score=99999", "longest run=99999", "most water=99999", "total distance=99999990", "total water=99999999", "total game time=99999998");
+		Play play = Play.NewRun("highest Score=99999", "longest run=99999", "most water=99999", "total distance=99999990", "total water=99999999", "total game time=99999998");
 		DieAtWall(play);
 		Assert.Equal(99999, PlayerPrefs.GetInt("highest Score"));
 		Assert.Equal(99999, PlayerPrefs.GetInt("longest run"));
@@ -132,7 +125,7 @@ public class PauseDeadTests
 	[Fact]
 	public void EveryThirdRunOf1000AsksForARatingWhileAchievement6IsUnset()
 	{
-		Play play = NewRun();
+		Play play = Play.NewRun();
 		GameData data = Play.Get<GameData>("/GameData(Clone)");
 		for (int uRun = 1; uRun <= 3; uRun++)
 		{
@@ -156,7 +149,7 @@ public class PauseDeadTests
 	[Fact]
 	public void ReliveSpendsOneAndLiftsTheRunnerBackOnceAtTheNextDeath()
 	{
-		Play play = NewRun("itemlevel5=2");
+		Play play = Play.NewRun("itemlevel5=2");
 		play.Frames(1);
 		Assert.True(Play.Shown("/ItemUI/relive_btn"));
 		play.TapGui("/ItemUI/relive_btn");
@@ -182,7 +175,7 @@ public class PauseDeadTests
 	[Fact]
 	public void StartSpeedUpSpendsOneAddsScoreAndSpeedsUpOrGoesAwayAfterFourSeconds()
 	{
-		Play play = NewRun("itemlevel6=1");
+		Play play = Play.NewRun("itemlevel6=1");
 		play.Frames(1);
 		Assert.True(Play.Shown("/ItemUI/startSpeedUp_btn"));
 		float fScore = Play.Logic.uGameScore;

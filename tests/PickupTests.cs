@@ -6,12 +6,7 @@ public class PickupTests
 {
 	static Play NewRun(params string[] aPrefs)
 	{
-		string[] aAll = new string[aPrefs.Length + 3];
-		new[] { "save file exit=1", "isguide=0", "sfx=1" }.CopyTo(aAll, 0);
-		aPrefs.CopyTo(aAll, 3);
-		Play play = new Play(aAll).StartRun();
-		play.Frames(1);
-		return play;
+		return Play.NewRun(aPrefs).Frames(1);
 	}
 	static GameData Data { get { return Play.Get<GameData>("/GameData(Clone)"); } }
 	static CreateRoad Road { get { return (CreateRoad)Play.Logic.currentRunRoad.GetComponent(typeof(CreateRoad)); } }

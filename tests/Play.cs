@@ -40,6 +40,13 @@ public class Play
 		Rect r = Get<GUITexture>(sPath).screenRect;
 		Do("tap " + (r.x + r.width / 2) + " " + (r.y + r.height / 2));
 	}
+	/// <summary>A saved game past the tutorial (later prefs override), booted and started.</summary>
+	public static Play NewRun(params string[] aPrefs)
+	{
+		List<string> aAll = new List<string> { "save file exit=1", "isguide=0", "music=1", "sfx=1", "sensitive=2" };
+		aAll.AddRange(aPrefs);
+		return new Play(aAll.ToArray()).StartRun();
+	}
 	/// <summary>Boots to the start menu and taps its start button.</summary>
 	public Play StartRun()
 	{

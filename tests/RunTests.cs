@@ -5,16 +5,12 @@ using Xunit;
 
 public class RunTests
 {
-	static Play NewRun()
-	{
-		return new Play("save file exit=1", "isguide=0", "music=1", "sfx=1", "sensitive=2").StartRun();
-	}
 	static GameObject[] Roads() { return Engine.Roots().Where(go => go.name == "Road(Clone)").ToArray(); }
 
 	[Fact]
 	public void StartingARunBuildsTheAutorunRoadTurnsTheFirstCornerAndDiesAtTheNextWall()
 	{
-		Play play = NewRun();
+		Play play = Play.NewRun();
 		Assert.True(play.Printed("Escape2012Activity.hideAd"));
 		Assert.True(Play.Obj("/Player/runner").active);
 		Assert.True(Play.Obj("/GameUI/pause_btn").active);
@@ -40,7 +36,7 @@ public class RunTests
 	[Fact]
 	public void SwipeUpJumpsAndLandsBackToRun()
 	{
-		Play play = NewRun();
+		Play play = Play.NewRun();
 		play.Frames(5);
 		float fGround = Play.Player.position.y;
 		play.Swipe(0, 150);
@@ -57,7 +53,7 @@ public class RunTests
 	[Fact]
 	public void SwipeDownSlidesWithASmallerControllerUntilTheClipEnds()
 	{
-		Play play = NewRun();
+		Play play = Play.NewRun();
 		play.Swipe(0, -150);
 		Assert.Equal("slip", Play.Man.animationTarget.clip);
 		Assert.Equal(0.35f, Play.Man.character.height);
@@ -75,7 +71,7 @@ public class RunTests
 	[InlineData(1)]
 	public void ATurnSwipeNearACornerTurnsThatWay(int nDirection)
 	{
-		Play play = NewRun();
+		Play play = Play.NewRun();
 		play.Run(() => Play.Man.uTurning != 0, 100);
 		play.Frames(20);
 		float fYaw = Play.Player.eulerAngles.y;
@@ -90,22 +86,23 @@ public class RunTests
 	[Fact]
 	public void ATurnSwipeAwayFromCornersIsAWrongSwipe()
 	{
-		Play play = NewRun();
+		Play play = Play.NewRun();
 		play.Run(() => Play.Man.uTurning != 0, 100);
 		Assert.True(play.Until(() => !Play.Man.bAlreadyTurn && Play.Man.cornerDistance > 20, 300));
-		Vector3 vRight = Play.Player.right, vBefore = Play.Player.position;
-		play.SwipeTurn(1);
+		Vector3 vRight = Play.Player.right, vBefore = Play.Player.position, vRoad = Play.Logic.currentRunRoad.transform.position;
+		int nDirection = (vBefore.x - vRoad.x) * vRight.x + (vBefore.z - vRoad.z) * vRight.z > 0 ? -1 : 1;
+		play.SwipeTurn(nDirection);
 		Assert.Equal(0, Play.Man.uCorrectTurnDirection);
 		Assert.Equal("slowdown", Play.Man.animationTarget.clip);
-		
+		Assert.True(Play.Man.sCrackParticle.isPlaying);
 		Vector3 d = Play.Player.position - vBefore;
-		Assert.True(d.x * vRight.x + d.z * vRight.z > 1);
+		Assert.InRange(nDirection * (d.x * vRight.x + d.z * vRight.z), 0.9f, 3.4f);
 	}
 
 	[Fact]
 	public void KeysAndTiltSteerSidewaysOnceTheScoreReaches40()
 	{
-		Play play = NewRun();
+		Play play = Play.NewRun();
 		play.Run(() => Play.Man.uTurning != 0, 100);
 		Assert.True(play.Until(() => !Play.Man.bAlreadyTurn, 100));
 		Assert.True(Play.Logic.uGameScore >= 40);
@@ -130,7 +127,7 @@ public class RunTests
 	[InlineData("block", "hit block to dead")]
 	public void RunningIntoAHazardKills(string sHazard, string sMessage)
 	{
-		Play play = NewRun();
+		Play play = Play.NewRun();
 		Play.Logic.uRunDistance = 1000;
 		Assert.True(play.Run(() => Play.Man.bFailed, 3000, sHazard));
 		Assert.True(play.Printed(sMessage));
@@ -139,7 +136,7 @@ public class RunTests
 	[Fact]
 	public void ASmallBlockSlowsAndCracks()
 	{
-		Play play = NewRun();
+		Play play = Play.NewRun();
 		Play.Logic.uRunDistance = 1000;
 		Assert.True(play.Run(() => play.Printed("hit block_s to slowdown"), 3000, "block_s"));
 		play.Frames(1);
@@ -150,7 +147,7 @@ public class RunTests
 	[Fact]
 	public void TurningEachCornerKeepsARunGoingAndDestroysTheRoadsPassed()
 	{
-		Play play = NewRun();
+		Play play = Play.NewRun();
 		int uCorners = 0;
 		play.Frames(1);
 		GameObject first = Roads()[0];

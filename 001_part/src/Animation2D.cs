@@ -43,7 +43,7 @@ public virtual void SetSpriteAnimation( int colCount , int rowCount , int rowNum
 	int uIndex = (int)(Time.time * fps);
 	// Loop through cells to aviod overflow
 	uIndex = uIndex % totalCells ;
-	uIndex = uFrameID ;
+	uIndex = uFrameID % totalCells ;
 	fFrameElapseTime += Time.deltaTime ;
 	// fps acts as seconds per frame: 0.5 advances one frame every half second, and subtracting
 	// keeps the leftover time.
