@@ -61,7 +61,6 @@ public static class Levels
 
 	static void GameScene()
 	{
-		Physics.gravity = new Vector3(0, -9.81f, 0);
 		GameObject player = Obj("Player", null, 0, -2.0116f, 0);
 		CharacterController controller = Add<CharacterController>(player);
 		controller.radius = 0.5f;
@@ -105,7 +104,6 @@ public static class Levels
 		man.sDeadParticle = Add<ParticleSystem>(Obj("dead", player, 0, 1, 0));
 		man.playerOrignalMaterial = (Texture2D)GameObject.Find("/Player/runner/runner").renderer.material.mainTexture;
 		man.powerMaterial = new Texture2D("runner_power");
-		man.reliveMaterial = new Texture2D("runner_relive");
 
 		GameObject mainLogicGo = Obj("MainLogic", null, 0, 0, 0);
 		MainLogic logic = Add<MainLogic>(mainLogicGo);
@@ -132,10 +130,9 @@ public static class Levels
 		followCam.enabled = false;
 		Add<CameraControl>(followCamera).selfCamera = selfCam;
 		man.Camera_Follow = followCam;
-		logic.followCamera = followCam;
 
 		GameObject uiCamera = Obj("UICamera", null, 0, 0, 0);
-		logic.uiCamera = Add<Camera>(uiCamera);
+		Add<Camera>(uiCamera);
 		Add<UiCameraPositionAdjust>(uiCamera);
 
 		GameObject crack = Obj("CrackEffect", null, 0, 0, 0);

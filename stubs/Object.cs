@@ -95,7 +95,6 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
 			aComponents.Add(c);
-			c.OnAdded();
 			if (!bTemplate && Engine.uBuildDepth == 0) Engine.Create(c);
 			return c;
 		}
@@ -122,7 +121,6 @@ namespace UnityEngine
 		public Animation animation { get { return gameObject.animation; } }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public Component GetComponent(string sType) { return gameObject.GetComponent(sType); }
-		internal virtual void OnAdded() { }
 		/// <summary>Deep-copies what a copy must not share, after a memberwise clone.</summary>
 		internal virtual void OnCopied() { }
 		internal Component CloneFor(GameObject go)
