@@ -194,12 +194,7 @@ namespace UnityEngine
 			}
 		}
 
-		static IEnumerable<MonoBehaviour> Scripts()
-		{
-			foreach (GameObject go in Live())
-				foreach (Component c in go.aComponents.ToArray())
-					if (c is MonoBehaviour mb && mb.enabled && go.active && !mb.bDestroyed) yield return mb;
-		}
+		static IEnumerable<MonoBehaviour> Scripts() { return FindAll<MonoBehaviour>().Where(mb => mb.enabled && !mb.bDestroyed); }
 
 		/// <summary>One frame: Start, mouse events, Update, LateUpdate, clips, destroys, level loads.</summary>
 		public static void Frame()
@@ -221,8 +216,7 @@ namespace UnityEngine
 			MouseEvents();
 			foreach (MonoBehaviour mb in Scripts().ToArray()) if (mb.bStarted && mb.enabled && mb.gameObject.active) Call(mb, "Update");
 			foreach (MonoBehaviour mb in Scripts().ToArray()) if (mb.bStarted && mb.enabled && mb.gameObject.active) Call(mb, "LateUpdate");
-			foreach (GameObject go in Live())
-				if (go.active) foreach (Component c in go.aComponents) (c as Animation)?.Advance(Time.deltaTime);
+			foreach (Animation clips in FindAll<Animation>()) clips.Advance(Time.deltaTime);
 			Object[] aDestroy = aDestroyQueue.ToArray();
 			aDestroyQueue.Clear();
 			foreach (Object o in aDestroy) DestroyNow(o);
@@ -253,6 +247,7 @@ namespace UnityEngine
 			if (Input.GetMouseButtonDown(0)) SendMouse(pOver, "OnMouseDown");
 			if (Input.GetMouseButtonUp(0)) SendMouse(pOver, "OnMouseUp");
 		}
+		/// <summary>Every component of type T on an active object of the scene.</summary>
 		public static IEnumerable<T> FindAll<T>() where T : Component
 		{
 			foreach (GameObject go in Live())

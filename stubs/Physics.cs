@@ -2,6 +2,7 @@
 // find the nearest box, and the CharacterController sweeps its box axis by axis.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -43,13 +44,7 @@ namespace UnityEngine
 			vCentre = (box.min + box.max) * 0.5f;
 			return bHas;
 		}
-		internal static IEnumerable<Collider> Solid()
-		{
-			foreach (GameObject go in Engine.Live())
-				if (go.active)
-					foreach (Component c in go.aComponents)
-						if (c is Collider col && col.enabled && !(c is CharacterController)) yield return col;
-		}
+		internal static IEnumerable<Collider> Solid() { return Engine.FindAll<Collider>().Where(c => c.enabled && !(c is CharacterController)); }
 	}
 
 	public class MeshCollider : Collider { }

@@ -146,10 +146,8 @@ public class EffectTests
 	/// <summary>Whether some road piece's child of that name plays its clip.</summary>
 	static bool Playing(string sChild)
 	{
-		foreach (GameObject road in Engine.Roots())
-			foreach (Transform piece in road.transform)
-				foreach (Transform child in piece)
-					if (child.name == sChild && child.gameObject.animation.isPlaying) return true;
+		foreach (Transform child in Play.PieceChildren(sChild))
+			if (child.gameObject.animation.isPlaying) return true;
 		return false;
 	}
 

@@ -164,10 +164,7 @@ public class PauseDeadTests
 		Assert.Equal(0, Play.Logic.afItemElapseTime[3]);
 		Assert.True(play.Printed("hit wall to dead!"));
 		Assert.InRange(Play.Player.position.y, -2, -1);
-		foreach (GameObject go in Engine.Roots())
-			foreach (Transform piece in go.transform)
-				foreach (Transform child in piece)
-					if (child.name == "wudi") Assert.True(child.gameObject.active);
+		foreach (Transform bridge in Play.PieceChildren("wudi")) Assert.True(bridge.gameObject.active);
 		Play.Man.dead();
 		Assert.True(Play.Man.bFailed);
 	}

@@ -24,10 +24,7 @@ public class PickupTests
 	static bool AllBridges(bool bActive)
 	{
 		bool bAny = false;
-		foreach (GameObject road in Engine.Roots())
-			foreach (Transform piece in road.transform)
-				foreach (Transform child in piece)
-					if (child.name == "wudi") { bAny = true; if (child.gameObject.active != bActive) return false; }
+		foreach (Transform bridge in Play.PieceChildren("wudi")) { bAny = true; if (bridge.gameObject.active != bActive) return false; }
 		return bAny;
 	}
 
@@ -99,10 +96,7 @@ public class PickupTests
 		Assert.Equal("runner", body.material.mainTexture.name);
 		play.Frames(12);
 		Assert.False(AllBridges(true));
-		foreach (GameObject road in Engine.Roots())
-			foreach (Transform piece in road.transform)
-				foreach (Transform child in piece)
-					if (child.name == "block") Assert.True(((Collider)child.GetComponent(typeof(MeshCollider))).enabled);
+		foreach (Transform block in Play.PieceChildren("block")) Assert.True(((Collider)block.GetComponent(typeof(MeshCollider))).enabled);
 	}
 
 	[Fact]

@@ -84,6 +84,14 @@ public class Play
 		}
 		return bDone();
 	}
+	/// <summary>The children named sName of every road piece in the scene.</summary>
+	public static IEnumerable<Transform> PieceChildren(string sName)
+	{
+		foreach (GameObject road in Engine.Roots())
+			foreach (Transform piece in road.transform)
+				foreach (Transform child in piece)
+					if (child.name == sName) yield return child;
+	}
 	/// <summary>"hole", "block" or "block_s" for the nearest such piece ahead of the runner within fRange.</summary>
 	public static string HazardAhead(float fRange)
 	{
