@@ -262,7 +262,9 @@ public static class Levels
 	static GameObject Corner(string sName)
 	{
 		GameObject corner = Engine.Template(new GameObject(sName));
-		Floor(corner);
+		// The floor reaches under the wall, so that the downward probe of a runner stopped
+		// against the wall still finds the corner and turns it.
+		Box(corner, new Vector3(0, fSurface - 0.5f, 0.5f), new Vector3(3, 1, 4));
 		Look(corner, sName);
 		Animated<WallAnimation>(Box(Obj("wall", corner, 0, 0, 0), new Vector3(0, fSurface + 1.5f, 2), new Vector3(3, 3, 1)), "wall_animation");
 		Obj("top", corner, 0, 0, 0);

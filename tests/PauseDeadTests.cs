@@ -165,8 +165,12 @@ public class PauseDeadTests
 		Assert.True(play.Printed("hit wall to dead!"));
 		Assert.InRange(Play.Player.position.y, -2, -1);
 		foreach (Transform bridge in Play.PieceChildren("wudi")) Assert.True(bridge.gameObject.active);
-		Play.Man.dead();
-		Assert.True(Play.Man.bFailed);
+		float fYaw = Play.Player.eulerAngles.y;
+		int uDistance = Play.Logic.uRunDistance;
+		play.Frames(60);
+		Assert.NotEqual(fYaw, Play.Player.eulerAngles.y);
+		Assert.True(Play.Logic.uRunDistance > uDistance + 9);
+		Assert.True(play.Until(() => Play.Man.bFailed, 900));
 	}
 
 	[Fact]
