@@ -156,7 +156,9 @@ public static class Levels
 		GuiButton(itemUI, "relive_btn", 380, 120, 80, 80);
 		Add<GuiAutoPosition>(logic.pPauseBtn);
 
-		GameObject achievement = Obj("achievement", null, 0, 0, 0);
+		// AchieveMentMove rests the bar at inset 380 and hides it at 480; at 0.45 of the screen's
+		// height the one is near the top and the other above it.
+		GameObject achievement = Obj("achievement", null, 0, 0.45f, 0);
 		Add<AchievementBoard>(achievement);
 		Add<AchieveMentMove>(Gui(Obj("achievementboard_bar", achievement, 0, 0, 0), "achievementboard_bar", 40, 380, 400, 80).gameObject);
 		for (int i = 0; i < 4; i++) Add<AchieveMentItemMove>(Gui(Obj("achievementboard_" + i, achievement, 0, 0, 0), "achievementboard_" + i, 50, 390, 60, 60).gameObject);

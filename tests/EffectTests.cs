@@ -12,10 +12,23 @@ public class EffectTests
 		return s;
 	}
 
+	/// <summary>Asserts that each GUITexture lies wholly on the screen (bShown) or wholly above its top edge.</summary>
+	static void AssertOnScreen(bool bShown, params string[] aPaths)
+	{
+		foreach (string sPath in aPaths)
+		{
+			Rect r = Play.Get<GUITexture>(sPath).screenRect;
+			Assert.True(bShown ? r.y >= 0 && r.y + r.height <= Screen.height : r.y >= Screen.height, sPath);
+		}
+	}
+
 	[Fact]
 	public void AchievementsPopUpOneAtATimeSlideInHoldAndSlideOut()
 	{
 		Play play = Play.NewRun("total distance=10000");
+		play.Frames(1);
+		foreach (Transform t in Play.Obj("/achievement/text").transform) AssertOnScreen(false, "/achievement/text/" + t.name);
+		AssertOnScreen(false, "/achievement/achievementboard_bar");
 		Play.Logic.uRunDistance = 997;
 		Assert.True(play.Run(() => Play.Logic.bShowingAchievementBoard, 100));
 		Assert.Equal(1, PlayerPrefs.GetInt("achievement1"));
@@ -27,12 +40,15 @@ public class EffectTests
 		Assert.True(play.Run(() => Bar.pixelInset.y == 380, 30));
 		play.Run(() => false, 85);
 		Assert.Equal(380, Bar.pixelInset.y);
+		AssertOnScreen(true, "/achievement/achievementboard_bar", "/achievement/achievementboard_1", "/achievement/text/1");
 		Assert.True(play.Run(() => Bar.pixelInset.y == 480, 30));
 		play.Run(() => false, 2);
 		Assert.True(Play.Shown("/achievement/text/2"));
 		Assert.False(Play.Shown("/achievement/text/1"));
 		Assert.Equal(0, Play.Logic.uWaitShowAchievementNum);
 		Assert.True(play.Run(() => !Play.Logic.bShowingAchievementBoard, 5 * 30));
+		play.Frames(1);
+		AssertOnScreen(false, "/achievement/achievementboard_bar", "/achievement/achievementboard_1", "/achievement/text/2");
 	}
 
 	[Fact]
