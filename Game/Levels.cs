@@ -6,7 +6,7 @@ using UnityEngine;
 public static class Levels
 {
 	/// <summary>Layer of the UI's tappable meshes, seen through the UICamera.</summary>
-	const int uUiLayer = 8;
+	public const int uUiLayer = 8;
 	/// <summary>Road pieces' walking surface, in road-local y.</summary>
 	const float fSurface = -1.95f;
 
@@ -118,7 +118,7 @@ public static class Levels
 		logic.BgMusic_prefab = bgMusic;
 		logic.Road = RoadPrefab();
 		GameObject remind = new GameObject("DistanceNumRemind");
-		Add<distanceNumRemind>(remind).DistanceNum = SpriteDigit();
+		Add<distanceNumRemind>(remind).DistanceNum = SpriteDigit("num_sprite", "num_sprite", 11);
 		logic.DistanceNumRemind = Engine.Template(remind);
 		GameObject board = new GameObject("boardremind");
 		Gui(board, "boardremind", -120, 300, 240, 80);
@@ -148,8 +148,8 @@ public static class Levels
 		logic.pPauseBtn = GuiButton(gameUI, "pause_btn", 420, 790, 50, 50);
 		Add<GuiAutoPosition>(Gui(Obj("coinvalue_bar", gameUI, 0, 0, 0), "coinvalue_bar", 20, 490, 16, 1).gameObject);
 		Add<GuiAutoPosition>(Gui(Obj("coinvalue_bar_top", gameUI, 0, 0, 0), "coinvalue_bar_top", 14, 490, 28, 12).gameObject);
-		Add<CoinNum>(Obj("asCoinNum", gameUI, 0, 0, 0)).DistanceNum = SpriteDigit();
-		Add<distanceNum>(Obj("asDistanceNum", gameUI, 0, 0, 0)).DistanceNum = SpriteDigit();
+		Add<CoinNum>(Obj("asCoinNum", gameUI, 0, 0, 0)).DistanceNum = SpriteDigit("num_sprite", "num_sprite", 11);
+		Add<distanceNum>(Obj("asDistanceNum", gameUI, 0, 0, 0)).DistanceNum = SpriteDigit("num_sprite", "num_sprite", 11);
 		foreach (Transform t in gameUI.transform) t.gameObject.active = false;
 		GameObject itemUI = Obj("ItemUI", null, 0, 0, 0);
 		GuiButton(itemUI, "startSpeedUp_btn", 20, 120, 80, 80);
@@ -187,9 +187,10 @@ public static class Levels
 	{
 		GameObject go = Obj(sName, parent, 0, 0, 0);
 		Gui(go, sName, fX, fY, fWidth, fHeight);
-		Add<button>(go).pressedTexture = new Texture2D(sName + "_press");
+		button pButton = Add<button>(go);
+		pButton.pressedTexture = new Texture2D(sName + "_press");
 		Add<ButtonAction>(go);
-		((button)go.GetComponent(typeof(button))).sender = go;
+		pButton.sender = go;
 		go.active = false;
 		return go;
 	}
@@ -236,14 +237,14 @@ public static class Levels
 		Add<Animation>(go).AddClip(sClip, 1);
 		Add<T>(go);
 	}
-	/// <summary>A GUITexture digit for the HUD: a UISprite2D with frames 0 to 9 and "m".</summary>
-	static GameObject SpriteDigit()
+	/// <summary>A GUITexture digit: a UISprite2D with uCount frames sTexture_0 to _9, then _m.</summary>
+	static GameObject SpriteDigit(string sName, string sTexture, int uCount)
 	{
-		GameObject digit = new GameObject("num_sprite");
-		Gui(digit, "num_sprite_0", 0, 0, 0, 0);
+		GameObject digit = new GameObject(sName);
+		Gui(digit, sTexture + "_0", 0, 0, 0, 0);
 		UISprite2D sprite = Add<UISprite2D>(digit);
-		sprite.aFrameTextures = new Texture2D[11];
-		for (int i = 0; i < 11; i++) sprite.aFrameTextures[i] = new Texture2D("num_sprite_" + (i < 10 ? "" + i : "m"));
+		sprite.aFrameTextures = new Texture2D[uCount];
+		for (int i = 0; i < uCount; i++) sprite.aFrameTextures[i] = new Texture2D(sTexture + "_" + (i < 10 ? "" + i : "m"));
 		return Engine.Template(digit);
 	}
 	static GameObject Piece(string sName)
@@ -403,13 +404,8 @@ public static class Levels
 		GameObject group = Screen("UI_pause", out UI_pause pause);
 		pause.num_prefab = Digit("num");
 		pause.num_glod_prefab = Digit("num_glod");
-		GameObject digit = new GameObject("CountDownDigit");
-		Gui(digit, "countdown_0", 0, 0, 0, 0);
-		UISprite2D sprite = Add<UISprite2D>(digit);
-		sprite.aFrameTextures = new Texture2D[10];
-		for (int i = 0; i < 10; i++) sprite.aFrameTextures[i] = new Texture2D("countdown_" + i);
 		GameObject countDown = new GameObject("CountDownNum");
-		Add<CountDownNum>(countDown).DistanceNum = Engine.Template(digit);
+		Add<CountDownNum>(countDown).DistanceNum = SpriteDigit("CountDownDigit", "countdown", 10);
 		pause.CountDownNumPrefer = Engine.Template(countDown);
 		Button(group, "UI_Pause_2D_resume_btn", 0, -0.1f);
 		Button(group, "UI_Pause_2D_main_menu_btn", -0.12f, -0.22f);

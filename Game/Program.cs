@@ -62,8 +62,9 @@ public static class Program
 				Input.acceleration = new Vector3(F(1), F(2), 0);
 				break;
 			case "tree":
+				Camera ui = Engine.FindAll<Camera>().FirstOrDefault(c => c.name == "UICamera");
 				foreach (GameObject go in a.Length > 1 ? new[] { Engine.Lookup(a[1], false) }.Where(g => g != null) : Engine.Roots())
-					Tree(go, 0);
+					Tree(go, 0, ui);
 				break;
 			case "prefs":
 				foreach (string s in PlayerPrefs.Lines()) Engine.Print(s);
@@ -102,14 +103,13 @@ public static class Program
 		return s;
 	}
 
-	/// <summary>Prints an object and its children, two spaces a level, with what a player would see of it.</summary>
-	static void Tree(GameObject go, int uDepth)
+	/// <summary>Prints an object and its children, two spaces a level, with what a player would see of it through the UICamera ui.</summary>
+	static void Tree(GameObject go, int uDepth, Camera ui)
 	{
 		List<string> a = new List<string> { new string(' ', uDepth * 2) + go.name };
 		if (!go.active) a.Add("(inactive)");
 		Collider col = (Collider)go.GetComponent(typeof(Collider));
-		Camera ui = Engine.FindAll<Camera>().FirstOrDefault(c => c.name == "UICamera");
-		if (col != null && go.layer == 8 && ui != null && col.GetBounds(out Vector3 vCentre))
+		if (col != null && go.layer == Levels.uUiLayer && ui != null && col.GetBounds(out Vector3 vCentre))
 		{
 			Vector3 v = ui.WorldToScreenPoint(vCentre);
 			a.Add("screen=(" + Math.Round(v.x) + "," + Math.Round(v.y) + ")");
@@ -134,6 +134,6 @@ public static class Program
 		Animation anim = go.animation;
 		if (anim != null && anim.clip != null) a.Add("clip=" + anim.clip);
 		Engine.Print(string.Join(" ", a));
-		foreach (Transform t in go.transform) Tree(t.gameObject, uDepth + 1);
+		foreach (Transform t in go.transform) Tree(t.gameObject, uDepth + 1, ui);
 	}
 }

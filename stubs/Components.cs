@@ -2,6 +2,7 @@
 // plain data with the behaviour the game's scripts rely on; nothing is drawn or heard.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -53,15 +54,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60;
-		public static Camera[] allCameras
-		{
-			get
-			{
-				List<Camera> aCameras = new List<Camera>();
-				foreach (Camera c in FindObjectsOfType(typeof(Camera))) if (c.enabled) aCameras.Add(c);
-				return aCameras.ToArray();
-			}
-		}
+		public static Camera[] allCameras { get { return Engine.FindAll<Camera>().Where(c => c.enabled).ToArray(); } }
 		/// <summary>A perspective ray: fieldOfView is the vertical angle, the screen's aspect the horizontal.</summary>
 		public Ray ScreenPointToRay(Vector3 vScreen)
 		{

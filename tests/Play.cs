@@ -48,12 +48,7 @@ public class Play
 		return new Play(aAll.ToArray()).StartRun();
 	}
 	/// <summary>Boots to the start menu and taps its start button.</summary>
-	public Play StartRun()
-	{
-		Frames(32);
-		TapAt("/UI_start/Group/UI_start_2D_start_btn/normal");
-		return this;
-	}
+	public Play StartRun() { return Open("start_btn", 0); }
 	/// <summary>Plays frames with no input until bDone, at most uMax.</summary>
 	public bool Until(Func<bool> bDone, int uMax)
 	{
@@ -125,13 +120,12 @@ public class Play
 		return s;
 	}
 	public static bool Shown(string sPath) { return Obj(sPath) != null && Obj(sPath).active; }
-	/// <summary>Boots to the start menu, taps one of its buttons and lets the screen open.</summary>
-	public Play Open(string sButton)
+	/// <summary>Boots to the start menu, taps one of its buttons and lets the screen open for uFrames.</summary>
+	public Play Open(string sButton, int uFrames = 2)
 	{
 		Frames(32);
 		TapAt("/UI_start/Group/UI_start_2D_" + sButton + "/normal");
-		Frames(2);
-		return this;
+		return Frames(uFrames);
 	}
 	public static MainLogic Logic { get { return Get<MainLogic>("/MainLogic"); } }
 	public static ControlMan Man { get { return Get<ControlMan>("/Player"); } }
