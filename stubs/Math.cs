@@ -152,6 +152,7 @@ namespace UnityEngine
 	{
 		public const float Infinity = float.PositiveInfinity;
 		public static float Abs(float f) { return Math.Abs(f); }
+		public static int RoundToInt(float f) { return (int)Math.Round(f); }
 	}
 
 	public static class Random

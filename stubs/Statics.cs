@@ -18,7 +18,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		static bool bDown, bHeld, bUp;
-		static HashSet<KeyCode> aKeys = new HashSet<KeyCode>();
+		static HashSet<KeyCode> aKeys = new HashSet<KeyCode>(), aKeysDown = new HashSet<KeyCode>();
 		public static Vector3 mousePosition { get; private set; }
 		public static Vector3 acceleration;
 		public static bool multiTouchEnabled;
@@ -27,6 +27,7 @@ namespace UnityEngine
 		public static bool GetMouseButton(int uButton) { return uButton == 0 && bHeld; }
 		public static bool GetMouseButtonUp(int uButton) { return uButton == 0 && bUp; }
 		public static bool GetKey(KeyCode key) { return aKeys.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return aKeysDown.Contains(key); }
 
 		/// <summary>Pointer down at (or held and moved to) a screen point; up keeps the last point.</summary>
 		public static void Press(float fX, float fY)
@@ -36,9 +37,9 @@ namespace UnityEngine
 			mousePosition = new Vector3(fX, fY, 0);
 		}
 		public static void Release() { bUp = bHeld; bHeld = false; }
-		public static void SetKey(KeyCode key, bool bHold) { if (bHold) aKeys.Add(key); else aKeys.Remove(key); }
-		internal static void EndFrame() { bDown = bUp = false; }
-		internal static void Reset() { bDown = bHeld = bUp = false; aKeys.Clear(); acceleration = Vector3.zero; mousePosition = Vector3.zero; }
+		public static void SetKey(KeyCode key, bool bHold) { if (!bHold) aKeys.Remove(key); else if (aKeys.Add(key)) aKeysDown.Add(key); }
+		internal static void EndFrame() { bDown = bUp = false; aKeysDown.Clear(); }
+		internal static void Reset() { bDown = bHeld = bUp = false; aKeys.Clear(); aKeysDown.Clear(); acceleration = Vector3.zero; mousePosition = Vector3.zero; }
 	}
 
 	public static class Screen

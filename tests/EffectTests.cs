@@ -189,14 +189,20 @@ public class EffectTests
 		Animation2D sheet = Play.Get<Animation2D>("/Player/effect");
 		Renderer look = Play.Get<Renderer>("/Player/effect");
 		string sPlane = "", sSheet = "";
-		for (int i = 0; i < 30; i++)
+		for (int i = 0; i < 60; i++)
 		{
+			if (i == 30)
+			{
+				Assert.Contains("01230", sPlane);
+				Play.Get<PlaneAnimation3D>("/Player/effect").asSpriteAction = new[] { "0,1,1", "2,3,0" };
+				sPlane = "";
+			}
 			play.Frames(1);
-			string sFrame = look.material.mainTexture.name.Substring(7), sCell = "" + sheet.offset.x * 4;
+			string sFrame = look.material.mainTexture.name.Substring(7), sCell = "" + (sheet.offset.x * 4 + (0.75f - sheet.offset.y) * 16);
 			if (!sPlane.EndsWith(sFrame)) sPlane += sFrame;
 			if (!sSheet.EndsWith(sCell)) sSheet += sCell;
 		}
-		Assert.Contains("01230", sPlane);
 		Assert.Contains("01230", sSheet);
+		Assert.Contains("1230", sPlane);
 	}
 }

@@ -38,7 +38,7 @@ public class MenuTests
 
 	[Theory]
 	[InlineData(7, "high_press", 7)]
-	[InlineData(1, "low_press", 1)]
+	[InlineData(0, "low_press", 0)]
 	public void SensitivityStaysWithinItsBounds(int uStored, string sButton, int uAfter)
 	{
 		Play play = new Play("save file exit=1", "sensitive=" + uStored).Open("setting_btn");

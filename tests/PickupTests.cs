@@ -57,7 +57,14 @@ public class PickupTests
 		Assert.True(Play.Man.sMagnetParticle.isPlaying);
 		Assert.True(play.Until(() => !Play.Man.bJump, 40));
 		Transform p = Play.Player;
-		GameObject coin = (GameObject)Object.Instantiate(Road.Coin, p.position + p.forward * 14 + p.right + Vector3.up * 1.06f, new Quaternion());
+		p.localEulerAngles = new Vector3(0, 359, 0);
+		GameObject coin = (GameObject)Object.Instantiate(Road.Coin, p.position + p.forward * 14 + p.right * 3 + Vector3.up * 1.06f, new Quaternion());
+		coin.transform.parent = Play.Logic.currentRunRoad.transform;
+		play.Frames(1);
+		Vector3 d = coin.transform.position - p.position;
+		Assert.True(d.x * p.right.x + d.z * p.right.z < 2.9f);
+		p.localEulerAngles = Vector3.zero;
+		coin = (GameObject)Object.Instantiate(Road.Coin, p.position + p.forward * 14 + p.right + Vector3.up * 1.06f, new Quaternion());
 		coin.transform.parent = Play.Logic.currentRunRoad.transform;
 		int uCoins = Data.uGetCoinNum;
 		play.Frames(30);

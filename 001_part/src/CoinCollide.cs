@@ -63,9 +63,9 @@ public void  Update (){
                   float newX = 0;
                   float newZ = 0;
 
-                // The player's y angle must be within 2 degrees of 0, 90, 180 or 270; at any other
-                // heading newX and newZ stay 0 and only the vertical pull applies.
-                if(Mathf.Abs(player.transform.localEulerAngles.y - 0) < 2) {
+                // The player's y angle must be within 2 degrees of 0 (or 360), 90, 180 or 270; at any
+                // other heading newX and newZ stay 0 and only the vertical pull applies.
+                if(Mathf.Abs(player.transform.localEulerAngles.y - 0) < 2 || Mathf.Abs(player.transform.localEulerAngles.y - 360) < 2) {
                      newX = fX;
                     newZ = fZ;
                 } else if(Mathf.Abs(player.transform.localEulerAngles.y - 90) < 2) {

@@ -18,13 +18,15 @@ public class GuideGuiMove : MonoBehaviour {
     private Vector2 orignalPos;
 
   public void  Start (){
-        // Centres the image vertically against the 854-pixel layout before its start position is
-        // saved, so reset goes back to the centred place.
+        // With bFitCenter set, centres the image vertically against the 854-pixel layout before
+        // its start position is saved, so reset goes back to the centred place.
         int moveY = Screen.height - uDevelopHeight;
 
-        Rect inset = guiTexture.pixelInset;
-        inset.y = inset.y + moveY/2;
-        guiTexture.pixelInset = inset;
+        if(bFitCenter) {
+            Rect inset = guiTexture.pixelInset;
+            inset.y = inset.y + moveY/2;
+            guiTexture.pixelInset = inset;
+        }
 
         orignalPos.x = guiTexture.pixelInset.x;
         orignalPos.y = guiTexture.pixelInset.y;

@@ -65,7 +65,7 @@ public class MainLogic : MonoBehaviour
 	public bool bReadyToCreateItem = false;
 	public bool bShowingAchievementBoard = false;
 	public int uWaitShowAchievementNum = 0;
-	private int[] aChieveMentInfo= new int[25];
+	private int[] aChieveMentInfo= new int[26];
 	private GameObject sAchievementBg;
 	private GameObject[] asAchievementIcon = new GameObject[8];
 	private GameObject[] asGuide=new GameObject[10];
@@ -184,11 +184,11 @@ public class MainLogic : MonoBehaviour
 	
 	// Update is called once per frame
 	public virtual void Update (){
-		// Holding Escape on Android opens the native exit dialog through a static Java call. The
+		// Pressing Escape on Android opens the native exit dialog through a static Java call. The
 		// early return skips all game logic for that frame.
 		if(Application.platform == RuntimePlatform.Android)
 		{
-			if(Input.GetKey(KeyCode.Escape))
+			if(Input.GetKeyDown(KeyCode.Escape))
 			{
 					AndroidJavaClass javaClass = new AndroidJavaClass(sPackageName+".Escape2012Activity");
    					javaClass.CallStatic("showExitDialog");
@@ -232,10 +232,10 @@ public class MainLogic : MonoBehaviour
 					{
 						if(preRunRoadCell!=null)
 							DestroyObject(preRunRoadCell);
-						// The rotation is resynced from the current road's Y angle, truncated to
+						// The rotation is resynced from the current road's Y angle, rounded to
 						// int. createNewRoad only recognises exactly 90, 180 and 270; any other
 						// value falls into its last branch.
-						uCurrentRoadRotation = (int)currentRunRoad.transform.eulerAngles.y;
+						uCurrentRoadRotation = Mathf.RoundToInt(currentRunRoad.transform.eulerAngles.y);
 						// Turning is allowed again only once the old cell is gone.
 						playerScript.bAlreadyTurn = false;
 						nDestroyOtherRoadCount = -1;
@@ -562,7 +562,7 @@ public class MainLogic : MonoBehaviour
 				int uIndex = 0;
 				// Pending achievements are shown one at a time, lowest index first. The next one
 				// waits until bShowingAchievementBoard is cleared elsewhere.
-				for(int i=0;i<25;i++)
+				for(int i=0;i<26;i++)
 			{
 				if(aChieveMentInfo[i]!=0)
 				{
@@ -626,7 +626,7 @@ public class MainLogic : MonoBehaviour
 		bool bResult = false;
 		
 		// An achievement unlocks at most once, since the saved flag is checked before any
-		// condition. aChieveMentInfo holds 25 entries, so only indices 0..24 can be recorded.
+		// condition. aChieveMentInfo holds 26 entries, so indices 0..25 can be recorded.
 		if(PlayerPrefs.GetInt("achievement"+uIndex)==0)
 		{
 			switch(uIndex)

@@ -33,8 +33,8 @@ public class PlaneAnimation3D
 		{
 			return;
 		}
-		// Adds the raw frame delta, so the clamped deltaTime above has no effect on timing.
-		this.fFrameElapseTime += UnityEngine.Time.deltaTime;
+		// Adds the clamped delta, so a hitch of a second or more counts as no time.
+		this.fFrameElapseTime += deltaTime;
 		if ( this.fFrameElapseTime>  this.fPlaySpeed)
 		{
 			// Subtracting keeps the leftover time, so frame steps stay even; one frame advances
@@ -53,6 +53,7 @@ public class PlaneAnimation3D
 					if ( this.bLoop)
 					{
 						this.uActionID = UnityBuiltins.parseInt(array1[2]);
+						array1 = this.asSpriteAction[this.uActionID].Split(new char[]{','});
 						this.uFrameID = UnityBuiltins.parseInt(array1[0]);
 					}
 					else
@@ -72,6 +73,7 @@ public class PlaneAnimation3D
 					if ( this.bLoop)
 					{
 						this.uActionID = UnityBuiltins.parseInt(array1[2]);
+						array1 = this.asSpriteAction[this.uActionID].Split(new char[]{','});
 						this.uFrameID = UnityBuiltins.parseInt(array1[1]);
 					}
 					else

@@ -18,13 +18,13 @@ public class ShakeEffect
 
 	public ShakeEffect()
 	{
-		// Copied once at construction, so later changes to fShakeStep, including Inspector values,
-		// do not change the step.
+		// Copied again in Start, once Inspector values are set.
 		nMoveStep = fShakeStep;
 	}
 
 	public virtual void  Start ()
 	{
+		nMoveStep = fShakeStep;
 		UnityEngine.GameObject mainLogicGo = UnityEngine.GameObject.Find ("/MainLogic");
 		this.MainLogicScript = (MainLogic) mainLogicGo.GetComponent ( typeof(MainLogic));
 	}

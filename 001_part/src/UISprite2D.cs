@@ -35,8 +35,8 @@ public class UISprite2D
 		{
 			return;
 		}
-		// Adds the raw frame delta, so the clamped deltaTime above has no effect on timing.
-		this.fFrameElapseTime += UnityEngine.Time.deltaTime;
+		// Adds the clamped delta, so a hitch of a second or more counts as no time.
+		this.fFrameElapseTime += deltaTime;
 		if ( this.fFrameElapseTime>  this.fPlaySpeed)
 		{
 			this.fFrameElapseTime -= this.fPlaySpeed;
@@ -53,6 +53,7 @@ public class UISprite2D
 					if ( this.bLoop)
 					{
 						this.uActionID = UnityBuiltins.parseInt(array1[2]);
+						array1 = this.asSpriteAction[this.uActionID].Split(new char[]{','});
 						this.uFrameID = UnityBuiltins.parseInt(array1[0]);
 					}
 					else
@@ -71,6 +72,7 @@ public class UISprite2D
 					if ( this.bLoop)
 					{
 						this.uActionID = UnityBuiltins.parseInt(array1[2]);
+						array1 = this.asSpriteAction[this.uActionID].Split(new char[]{','});
 						this.uFrameID = UnityBuiltins.parseInt(array1[1]);
 					}
 					else

@@ -215,10 +215,9 @@ public class UI_setting : MonoBehaviour
             btnScript = (button3D)Obj.GetComponent(typeof(button3D));
             if (Obj != null && btnScript.release(UnityEngine.Input.mousePosition))
             {
-                // The low button stops when fSensitive reaches 2, so the buttons never lower the
-                // stored index below 1. An index of 0 can only come from a missing or older saved
-                // value.
-                if (gameDataScript.fSensitive > 2)
+                // The low button stops when fSensitive reaches 1, so the stored index can go no
+                // lower than 0.
+                if (gameDataScript.fSensitive > 1)
                 {
                     Vector3 btnPosition = sSensitiveBtn.transform.localPosition;
                     btnPosition.x = sSensitiveBtn.transform.localPosition.x - 0.03f;

@@ -72,16 +72,17 @@ public class button : MonoBehaviour {
 		if(bPressed && iTouchCount == 0) {
 			if(Application.platform != RuntimePlatform.WindowsEditor && Application.platform != RuntimePlatform.OSXEditor) {
 			    myGUITexture.texture = normalTexture;
-                sender.SendMessage("ComponentsCallBack", gameObject);
+				if (sender)
+					sender.SendMessage("ComponentsCallBack", gameObject);
 				bPressed = false;
 			}
 			return;
 		}
 			
 		
-		// The texture and press flag follow the mouse position every frame, overriding what the
-		// mouse events set.
-		if (myGUITexture.HitTest(Input.mousePosition)) {
+		// While touched, the texture and press flag follow the pointer every frame, overriding
+		// what the mouse events set.
+		if (iTouchCount > 0 && myGUITexture.HitTest(Input.mousePosition)) {
 		    myGUITexture.texture = pressedTexture;
 			bPressed = true;
 		} else {
