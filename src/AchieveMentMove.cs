@@ -71,7 +71,7 @@ public class AchieveMentMove : MonoBehaviour
 			guiTexture.pixelInset = pixelInset;
 			// Clamping to the target avoids overshoot from a large frame step and starts the
 			// three-second hold.
-			if (uMoveDirection > 0 && guiTexture.pixelInset.y <= (float)uMoveToPositionY)
+			if (uMoveDirection > 0 && guiTexture.pixelInset.y <= uMoveToPositionY)
 			{
 				pixelInset3 = guiTexture.pixelInset;
 				pixelInset3.y = uMoveToPositionY;

@@ -31,7 +31,7 @@ public class BlockAndHoleAnimation : MonoBehaviour
 		if (!bAnimationed)
 		{
 			float num = Vector3.Distance(player.transform.position, transform.position);
-			if (num <= (float)uStep)
+			if (num <= uStep)
 			{
 				animation.Play();
 				bAnimationed = true;

@@ -59,7 +59,7 @@ public virtual void ComponentsCallBack (GameObject callobject) {
 		
 		Shader ts = Shader.Find("Transparent/Diffuse");
 		GameObject runnerGO = GameObject.Find("/Player/runner/runner");
-		runnerGO.renderer.material.mainTexture = (Texture)ControlManScript.powerMaterial;
+		runnerGO.renderer.material.mainTexture = ControlManScript.powerMaterial;
 		runnerGO.renderer.material.shader = ts;
 		ControlManScript.animationTarget["run"].speed = 1.6f;
 		

@@ -54,7 +54,7 @@ public class CameraControl : MonoBehaviour
 			if (nMoveDirection == -1)
 			{
 				position = transform.position;
-				position.y = transform.position.y + num * (float)nMoveDirection;
+				position.y = transform.position.y + num * nMoveDirection;
 				transform.position = position;
 				if (transform.position.y <= -1f)
 				{
@@ -69,7 +69,7 @@ public class CameraControl : MonoBehaviour
 				position = transform.position;
 				// Rising is three times faster, 0.54 per frame, back to the Y stored in
 				// nPrePositionY.
-				position.y = transform.position.y + num * (float)nMoveDirection * 3f;
+				position.y = transform.position.y + num * nMoveDirection * 3f;
 				transform.position = position;
 				if (transform.position.y >= nPrePositionY)
 				{

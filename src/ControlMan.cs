@@ -149,7 +149,7 @@ public class ControlMan : MonoBehaviour
 		// This ray starts one unit ahead of the runner and one unit up, and points down for 9
 		// units. Layer mask 1 limits hits to the Default layer, so road pieces must stay on that
 		// layer to count toward distance or corners.
-		if (Physics.Raycast(ray, out hit, (float)9, 1))
+		if (Physics.Raycast(ray, out hit, 9, 1))
 		{
 			int nRoadType = 0;
 			object currentRoadCell = null;
@@ -461,7 +461,7 @@ public class ControlMan : MonoBehaviour
 			}
 			// A mistimed turn swipe pushes the runner sideways by 100 units per second for one
 			// frame only, because the value is reset right after use.
-			movement += this.gameObject.transform.right * (float)100 * uIncorrectAction;
+			movement += this.gameObject.transform.right * 100 * uIncorrectAction;
 			uIncorrectAction = 0;
 			movement += velocity;
 			movement += Physics.gravity * fGravity;
@@ -603,13 +603,13 @@ public class ControlMan : MonoBehaviour
 			// direction of travel. Steering never happens during a turn.
 			if (nDirection > 0 && !(Camera_SelfControlScript.fMoveInterval <= -1.208f))
 			{
-				movement += (float)nDirection * this.gameObject.transform.right * MainLogicScript.gameDataScript.fSensitive * 0.75f;
+				movement += nDirection * this.gameObject.transform.right * MainLogicScript.gameDataScript.fSensitive * 0.75f;
 			}
 			else
 			{
 				if (nDirection < 0 && !(Camera_SelfControlScript.fMoveInterval >= 1.208f))
 				{
-					movement += (float)nDirection * this.gameObject.transform.right * MainLogicScript.gameDataScript.fSensitive * 0.75f;
+					movement += nDirection * this.gameObject.transform.right * MainLogicScript.gameDataScript.fSensitive * 0.75f;
 				}
 			}
 		}
@@ -627,7 +627,7 @@ public class ControlMan : MonoBehaviour
 		bTouchNewRoad = false;
 		uTurning = nDirection;
 		// The target is the current heading plus 90 degrees times the direction, which is -1 or 1.
-		uTurnRotation = Quaternion.Euler(this.gameObject.transform.eulerAngles + Vector3.up * (float)90 * uTurning);
+		uTurnRotation = Quaternion.Euler(this.gameObject.transform.eulerAngles + Vector3.up * 90 * uTurning);
 		uGoalRotation += nDirection * 90;
 		bAlreadyTurn = true;
 		bStartProtect = false;

@@ -174,7 +174,7 @@ public class CreateRoad : MonoBehaviour {
 			if( MainLogicScript.bGuideGame ){
 				// In the guide game, corner types come from the fixed list in order, and the
 				// counter is kept on MainLogic.
-				uEndObjIndex = (int)auGuideCornerType[MainLogicScript.uGuideCornerCount];
+				uEndObjIndex = auGuideCornerType[MainLogicScript.uGuideCornerCount];
 				++MainLogicScript.uGuideCornerCount;
 			}
 			switch(uEndObjIndex){

@@ -280,7 +280,7 @@ public class MainLogic : MonoBehaviour
 					Color tmpColor0 = spriteRenderer0.renderer.material.color;
         			tmpColor0.a =alpha;
         			spriteRenderer0.renderer.material.color=tmpColor0;
-        			spriteRenderer0.renderer.material.mainTexture = (Texture)playerScript.playerOrignalMaterial;
+        			spriteRenderer0.renderer.material.mainTexture = playerScript.playerOrignalMaterial;
 				}
 			}
 			if(bStartSpeedUp)

@@ -29,17 +29,17 @@ public class UI_dead : MonoBehaviour
 	private bool bSetted = false;
 	public virtual void  Start (){
 		//将selfcamera停止震动
-		GameObject go = (GameObject)GameObject.Find("/Player/SelfCamera");
+		GameObject go = GameObject.Find("/Player/SelfCamera");
 		SelfCameraControl	cameraScript = (SelfCameraControl)go.GetComponent(typeof(SelfCameraControl));
 		cameraScript.bReadyToStopVibrate = true;
 		
-		GameObject go_mainlogic = (GameObject)GameObject.Find("/MainLogic"); 
+		GameObject go_mainlogic = GameObject.Find("/MainLogic"); 
 		MainLogicScript = (MainLogic)go_mainlogic.GetComponent(typeof(MainLogic));		
 		
-		GameObject go_gamedata = (GameObject)GameObject.Find("/GameData(Clone)");
+		GameObject go_gamedata = GameObject.Find("/GameData(Clone)");
 		gameDataScript = (GameData)go_gamedata.GetComponent(typeof(GameData));
 
-		player = (GameObject)GameObject.Find("/Player");
+		player = GameObject.Find("/Player");
 		//设置三个按钮的中间地区为按钮区域，之后才能点击
 		GameObject go_menu = GameObject.Find("/UI_dead/Group/UI_Dead_2D_main_menu_btn");
 		// Adding button3D and a MeshCollider to every child is what lets release() in onUIEvent
@@ -66,7 +66,7 @@ public class UI_dead : MonoBehaviour
 		asDistanceNum = new GameObject[8];
 		asScoreNum 	  = new GameObject[8];
 		asWaterNum    = new GameObject[8];
-		GameObject group = (GameObject)GameObject.Find("/UI_dead/Group");
+		GameObject group = GameObject.Find("/UI_dead/Group");
 		//8位数字，高位在前，低位在后
 		for (int i=0;i<8;i++){
 			Quaternion quaternion = default(Quaternion);
@@ -120,9 +120,9 @@ public class UI_dead : MonoBehaviour
 			if (PlayerPrefs.GetInt("highest Score",0)<MainLogicScript.uGameScore)
 				PlayerPrefs.SetInt("highest Score", (int)MainLogicScript.uGameScore);
 			if (PlayerPrefs.GetInt("longest run",0)<MainLogicScript.uRunDistance)
-				PlayerPrefs.SetInt("longest run", (int)MainLogicScript.uRunDistance);
+				PlayerPrefs.SetInt("longest run", MainLogicScript.uRunDistance);
 			if (PlayerPrefs.GetInt("most water",0)<gameDataScript.uGetCoinNum)
-				PlayerPrefs.SetInt("most water", (int)gameDataScript.uGetCoinNum);
+				PlayerPrefs.SetInt("most water", gameDataScript.uGetCoinNum);
 			// Totals stop at 99999999, the most eight digits can show. For example, 99999990
 			// stored plus 20 saves 99999999. The int cast truncates the played time.
 			if (PlayerPrefs.GetInt("total game time")+MainLogicScript.fGamePlayedTime<99999999)
@@ -131,12 +131,12 @@ public class UI_dead : MonoBehaviour
 				PlayerPrefs.SetInt("total game time", 99999999);
 			}
 			if (PlayerPrefs.GetInt("total distance",0)+MainLogicScript.uRunDistance<99999999)
-				PlayerPrefs.SetInt("total distance", (int)PlayerPrefs.GetInt("total distance",0)+MainLogicScript.uRunDistance);
+				PlayerPrefs.SetInt("total distance", PlayerPrefs.GetInt("total distance",0)+MainLogicScript.uRunDistance);
 			else{
 				PlayerPrefs.SetInt("total distance", 99999999);
 			}
 			if (PlayerPrefs.GetInt("total water",0)+gameDataScript.uGetCoinNum<99999999)
-				PlayerPrefs.SetInt("total water", (int)PlayerPrefs.GetInt("total water",0)+gameDataScript.uGetCoinNum);
+				PlayerPrefs.SetInt("total water", PlayerPrefs.GetInt("total water",0)+gameDataScript.uGetCoinNum);
 			else{
 				PlayerPrefs.SetInt("total water", 99999999);
 			}
@@ -168,7 +168,7 @@ public class UI_dead : MonoBehaviour
 		//只在准备画此帧之前的一瞬间执行一次，由于Number3D类是用来计算当前用的数字给num角色对象赋予的什么图片，使用awake先初始化，之后再在这里显示，及改变下数字的值
 		if (!bSetted){
 			setDistanceNum(MainLogicScript.uRunDistance);
-			setScoreNum((int)(MainLogicScript.uGameScore));
+			setScoreNum((int)MainLogicScript.uGameScore);
 			setWaterNum(gameDataScript.uGetCoinNum);
 			bSetted = true;
 		}

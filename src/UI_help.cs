@@ -25,10 +25,10 @@ public class UI_help : MonoBehaviour
 	
 	public virtual void  Start (){
 		//获得mainlogic的类
-		GameObject go_mainlogic = (GameObject)GameObject.Find("/MainLogic"); 
+		GameObject go_mainlogic = GameObject.Find("/MainLogic"); 
 		MainLogicScript = (MainLogic)go_mainlogic.GetComponent(typeof(MainLogic));
 		
-		player = (GameObject)GameObject.Find("/Player");
+		player = GameObject.Find("/Player");
 		
 		// button3D plus a MeshCollider on each child make the button hit-testable by release().
 		GameObject go_back = GameObject.Find("/UI_help/Group/UI_help_2D_btn_back");

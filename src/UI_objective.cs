@@ -30,10 +30,10 @@ public class UI_objective : MonoBehaviour
 	private GameObject sRightBtn;
 	public virtual void  Start (){
 		//获得mainlogic的类
-		GameObject go_mainlogic = (GameObject)GameObject.Find("/MainLogic"); 
+		GameObject go_mainlogic = GameObject.Find("/MainLogic"); 
 		MainLogicScript = (MainLogic)go_mainlogic.GetComponent(typeof(MainLogic));
 		
-		player = (GameObject)GameObject.Find("/Player");
+		player = GameObject.Find("/Player");
 		
 		GameObject go_back = GameObject.Find("/UI_objective/Group/UI_objective_2D_btn_back");
 		go_back.AddComponent("button3D");

@@ -33,10 +33,10 @@ public class UI_pause : MonoBehaviour
         // These Find calls use absolute scene paths, so renaming or reparenting MainLogic,
         // GameData(Clone) or Player makes the GetComponent call on the next line throw on a null
         // object.
-        GameObject obj = (GameObject)GameObject.Find("/MainLogic");
+        GameObject obj = GameObject.Find("/MainLogic");
         MainLogicScript = (MainLogic)obj.GetComponent(typeof(MainLogic));
 
-        obj = (GameObject)GameObject.Find("/GameData(Clone)");
+        obj = GameObject.Find("/GameData(Clone)");
         gameDataScript = (GameData)obj.GetComponent(typeof(GameData));
 
         player = GameObject.Find("/Player");
@@ -69,7 +69,7 @@ public class UI_pause : MonoBehaviour
         for (int i=0; (i<8); i++)
         {
             Quaternion quaRotation = new Quaternion();
-            asScoreNum[i] = (GameObject)GameObject.Instantiate(num_prefab, new Vector3((float)(i * 0.1), (float)(0), (float)(-0.03)), quaRotation);
+            asScoreNum[i] = (GameObject)GameObject.Instantiate(num_prefab, new Vector3(i * 0.1f, 0, -0.03f), quaRotation);
             asScoreNum[i].transform.parent = group.transform;
             Vector3 position = asScoreNum[i].transform.localPosition;
             // Score and distance digits step 0.017 apart from -0.06, so digit 7 sits at -0.06 + 7
@@ -82,12 +82,12 @@ public class UI_pause : MonoBehaviour
             position = asScoreNum[i].transform.localPosition;
             position.z = -0.025f;
             asScoreNum[i].transform.localPosition = position;
-            asScoreNum[i].transform.localEulerAngles = new Vector3((float)0,(float)0,(float)0);
+            asScoreNum[i].transform.localEulerAngles = new Vector3(0, 0, 0);
             aScoreNumScript[i] = (Number3D)asScoreNum[i].GetComponent(typeof(Number3D));
 
 
             quaRotation = new Quaternion();
-            asDistanceNum[i] = (GameObject)GameObject.Instantiate(num_prefab, new Vector3((float)(i * 0.1), (float)(0), (float)(-0.03)), quaRotation);
+            asDistanceNum[i] = (GameObject)GameObject.Instantiate(num_prefab, new Vector3(i * 0.1f, 0, -0.03f), quaRotation);
             asDistanceNum[i].transform.parent = group.transform;
             position = asDistanceNum[i].transform.localPosition;
             position.x = -0.06f + i * 0.017f;
@@ -98,11 +98,11 @@ public class UI_pause : MonoBehaviour
             position = asDistanceNum[i].transform.localPosition;
             position.z = -0.025f;
             asDistanceNum[i].transform.localPosition = position;
-            asDistanceNum[i].transform.localEulerAngles = new Vector3((float)0,(float)0,(float)0);
+            asDistanceNum[i].transform.localEulerAngles = new Vector3(0, 0, 0);
             aDistanceNumScript[i] = (Number3D)asDistanceNum[i].GetComponent(typeof(Number3D));
 
             quaRotation = new Quaternion();
-            asWaterNum[i] = (GameObject)GameObject.Instantiate(num_glod_prefab, new Vector3((float)(i * 0.1), (float)(0), (float)(-0.03)), quaRotation);
+            asWaterNum[i] = (GameObject)GameObject.Instantiate(num_glod_prefab, new Vector3(i * 0.1f, 0, -0.03f), quaRotation);
             asWaterNum[i].transform.parent = group.transform;
             position = asWaterNum[i].transform.localPosition;
             // Coin digits use a wider 0.02 step from -0.07, so digit 7 sits at 0.07, and they use
@@ -115,7 +115,7 @@ public class UI_pause : MonoBehaviour
             position = asWaterNum[i].transform.localPosition;
             position.z = -0.025f;
             asWaterNum[i].transform.localPosition = position;
-            asWaterNum[i].transform.localEulerAngles = new Vector3((float)0,(float)0,(float)0);
+            asWaterNum[i].transform.localEulerAngles = new Vector3(0, 0, 0);
             aWaterNumScript[i] = (Number3D)asWaterNum[i].GetComponent(typeof(Number3D));
         }
 
@@ -185,7 +185,7 @@ public class UI_pause : MonoBehaviour
             {
                 Time.timeScale = 1;
 
-                GameObject obj = (GameObject)GameObject.Find("/GameData(Clone)");
+                GameObject obj = GameObject.Find("/GameData(Clone)");
                 GameData spScript = (GameData)obj.GetComponent(typeof(GameData));
                 // State 0 together with bRestartGame is what this path writes to GameData before
                 // loading the loading scene. The new-game path below writes 1 instead.
@@ -202,7 +202,7 @@ public class UI_pause : MonoBehaviour
             {
                 Time.timeScale = 1;
 
-                GameObject obj = (GameObject)GameObject.Find("/GameData(Clone)");
+                GameObject obj = GameObject.Find("/GameData(Clone)");
                 GameData spScript = (GameData)obj.GetComponent(typeof(GameData));
                 spScript.uGameState = 1;
 
@@ -224,14 +224,14 @@ public class UI_pause : MonoBehaviour
 
         int[] array = new int[8];
 
-        array[0] = (int)(uNum / 10000000);
-        array[1] = (int)((uNum % 10000000) / 1000000);
-        array[2] = (int)((uNum % 1000000) / 100000);
-        array[3] = (int)((uNum % 100000) / 10000);
-        array[4] = (int)((uNum % 10000) / 1000);
-        array[5] = (int)((uNum %1000) / 100);
-        array[6] = (int)((uNum %100) / 10);
-        array[7] = (int)((uNum % 10) / 1);
+        array[0] = uNum / 10000000;
+        array[1] = (uNum % 10000000) / 1000000;
+        array[2] = (uNum % 1000000) / 100000;
+        array[3] = (uNum % 100000) / 10000;
+        array[4] = (uNum % 10000) / 1000;
+        array[5] = (uNum %1000) / 100;
+        array[6] = (uNum %100) / 10;
+        array[7] = (uNum % 10) / 1;
 
         for (int i = 0; i < 8; i++)
         {
@@ -247,14 +247,14 @@ public class UI_pause : MonoBehaviour
     {
         int[] array = new int[8];
 
-        array[0] = (int)(uNum / 10000000);
-        array[1] = (int)((uNum % 10000000) / 1000000);
-        array[2] = (int)((uNum % 1000000) / 100000);
-        array[3] = (int)((uNum % 100000) / 10000);
-        array[4] = (int)((uNum % 10000) / 1000);
-        array[5] = (int)((uNum % 1000) / 100);
-        array[6] = (int)((uNum % 100) / 10);
-        array[7] = (int)((uNum % 10) / 1);
+        array[0] = uNum / 10000000;
+        array[1] = (uNum % 10000000) / 1000000;
+        array[2] = (uNum % 1000000) / 100000;
+        array[3] = (uNum % 100000) / 10000;
+        array[4] = (uNum % 10000) / 1000;
+        array[5] = (uNum % 1000) / 100;
+        array[6] = (uNum % 100) / 10;
+        array[7] = (uNum % 10) / 1;
 
         for (int i = 0; i < 8; i++)
         {
@@ -269,14 +269,14 @@ public class UI_pause : MonoBehaviour
     {
         int[] array = new int[8];
 
-        array[0] = (int)(uNum / 10000000);
-        array[1] = (int)((uNum % 10000000) / 1000000);
-        array[2] = (int)((uNum % 1000000) / 100000);
-        array[3] = (int)((uNum % 100000) / 10000);
-        array[4] = (int)((uNum % 10000) / 1000);
-        array[5] = (int)((uNum % 1000) / 100);
-        array[6] = (int)((uNum % 100) / 10);
-        array[7] = (int)((uNum % 10) / 1);
+        array[0] = uNum / 10000000;
+        array[1] = (uNum % 10000000) / 1000000;
+        array[2] = (uNum % 1000000) / 100000;
+        array[3] = (uNum % 100000) / 10000;
+        array[4] = (uNum % 10000) / 1000;
+        array[5] = (uNum % 1000) / 100;
+        array[6] = (uNum % 100) / 10;
+        array[7] = (uNum % 10) / 1;
 
         for (int i = 0; i < 8; i++)
         {

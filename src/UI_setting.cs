@@ -38,7 +38,7 @@ public class UI_setting : MonoBehaviour
     public void Start()
     {
 
-        GameObject obj = (GameObject)GameObject.Find("/GameData(Clone)");
+        GameObject obj = GameObject.Find("/GameData(Clone)");
         gameDataScript = (GameData)obj.GetComponent(typeof(GameData));
         // The stored "sensitive" value is an index from 0. fSensitive is kept one higher, so index
         // 0 becomes 1, and every save writes fSensitive - 1.
