@@ -1,6 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 [System.Serializable]
 public class ControlMan : MonoBehaviour
 {
@@ -152,7 +150,7 @@ public class ControlMan : MonoBehaviour
 		if (Physics.Raycast(ray, out hit, 9, 1))
 		{
 			int nRoadType = 0;
-			object currentRoadCell = null;
+			GameObject currentRoadCell = null;
 			// A road cell is a collider whose parent is named "Road(Clone)" (type 1), or one whose
 			// grandparent is (type 2). For type 2 the cell is the collider's parent. The names
 			// must match instantiated prefab names exactly.
@@ -172,7 +170,7 @@ public class ControlMan : MonoBehaviour
 			// Each new cell under the probe adds 3 to the distance. The distance readout fires
 			// only when the total is a multiple of 300, which is every 100 cells, counting from
 			// zero.
-			if (nRoadType != 0 && !RuntimeServices.EqualityOperator(MainLogicScript.currentRunRoadCell, currentRoadCell))
+			if (nRoadType != 0 && MainLogicScript.currentRunRoadCell != currentRoadCell)
 			{
 				if (!MainLogicScript.bUIAutoMove)
 				{
@@ -229,10 +227,10 @@ public class ControlMan : MonoBehaviour
 				// Reaching a new cell resets fDeadTimeCount, so that counter only grows while the
 				// runner stays on the same cell.
 				fDeadTimeCount = 0;
-				MainLogicScript.currentRunRoadCell = (GameObject)(currentRoadCell is GameObject ? currentRoadCell : RuntimeServices.Coerce(currentRoadCell, typeof(GameObject)));
+				MainLogicScript.currentRunRoadCell = currentRoadCell;
 			}
 			nRoadType = 0;
-			object firstRoadCell = null;
+			GameObject firstRoadCell = null;
 			// This second pass resolves the whole road piece: the "Road(Clone)" object itself, one
 			// level above the cell found earlier. A road switch is accepted only once after each
 			// turn, because turnDirection sets bBeginListenNewRunRoad and this block clears it.
@@ -249,10 +247,10 @@ public class ControlMan : MonoBehaviour
 					firstRoadCell = hit.collider.gameObject.transform.parent.parent.gameObject;
 				}
 			}
-			if (bBeginListenNewRunRoad && nRoadType != 0 && !RuntimeServices.EqualityOperator(MainLogicScript.currentRunRoad, firstRoadCell))
+			if (bBeginListenNewRunRoad && nRoadType != 0 && MainLogicScript.currentRunRoad != firstRoadCell)
 			{
 				MainLogicScript.preRunRoadCell = MainLogicScript.currentRunRoad;
-				MainLogicScript.currentRunRoad = (GameObject)(firstRoadCell is GameObject ? firstRoadCell : RuntimeServices.Coerce(firstRoadCell, typeof(GameObject)));
+				MainLogicScript.currentRunRoad = firstRoadCell;
 				bBeginListenNewRunRoad = false;
 				vMoveCenter = MainLogicScript.currentRunRoad.transform.position;
 				MainLogicScript.nDestroyOtherRoadCount = 0;

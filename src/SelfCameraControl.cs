@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 [System.Serializable()]
 public class SelfCameraControl
 	: UnityEngine.MonoBehaviour
@@ -129,7 +128,7 @@ public class SelfCameraControl
 			if ( (! this.ControlManScript.bFailed)&&
 				( UnityEngine.Mathf.Abs(this.fMoveInterval)>=  1.5f))
 			{
-				UnityEngine.Debug.Log ( Boo.Lang.Runtime.RuntimeServices.op_Addition ( "out of road to dead! =", this.fMoveInterval));
+				UnityEngine.Debug.Log ( "out of road to dead! =" + this.fMoveInterval);
 				return;
 			}
 			UnityEngine.Vector3 localPos = this.transform.localPosition;

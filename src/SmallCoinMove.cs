@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 [System.Serializable()]
 public class SmallCoinMove
 	: UnityEngine.MonoBehaviour
