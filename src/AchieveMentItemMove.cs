@@ -30,20 +30,20 @@ public class AchieveMentItemMove : MonoBehaviour
 
 	public virtual void Start()
 	{
-		GameObject gameObject = GameObject.Find("/MainLogic");
-		MainLogicScript = (MainLogic)gameObject.GetComponent(typeof(MainLogic));
+		GameObject mainLogic = GameObject.Find("/MainLogic");
+		MainLogicScript = (MainLogic)mainLogic.GetComponent(typeof(MainLogic));
 		// Screen height minus the 854-pixel design height, halved, recentres the inset vertically;
 		// on a 1280-high screen the entry moves up 213 pixels.
-		int num = Screen.height - uDevelopHeight;
-		Rect rect = guiTexture.pixelInset;
-		rect.y = guiTexture.pixelInset.y + num / 2;
-		guiTexture.pixelInset = rect;
+		int uOffsetY = Screen.height - uDevelopHeight;
+		Rect inset = guiTexture.pixelInset;
+		inset.y = guiTexture.pixelInset.y + uOffsetY / 2;
+		guiTexture.pixelInset = inset;
 		uMoveToPositionY = (int)guiTexture.pixelInset.y;
 		// The resting Y is recorded before this 100-pixel lift, so the entry starts above its
 		// target and is pulled down to it.
-		Rect rect3 = guiTexture.pixelInset;
-		rect3.y = guiTexture.pixelInset.y + 100;
-		guiTexture.pixelInset = rect3;
+		inset = guiTexture.pixelInset;
+		inset.y = guiTexture.pixelInset.y + 100;
+		guiTexture.pixelInset = inset;
 		sBg = GameObject.Find("/achievement/achievementboard_bar");
 		// Only these four names count as icons, which sit flush with the bar; every other entry
 		// gets the text offset below.
@@ -55,26 +55,25 @@ public class AchieveMentItemMove : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		Rect rect;
-		Rect rect3;
+		Rect inset;
 		if (bIcon)
 		{
-			rect = guiTexture.pixelInset;
-			rect.x = sBg.guiTexture.pixelInset.x;
-			guiTexture.pixelInset = rect;
-			rect3 = guiTexture.pixelInset;
-			rect3.y = sBg.guiTexture.pixelInset.y;
-			guiTexture.pixelInset = rect3;
+			inset = guiTexture.pixelInset;
+			inset.x = sBg.guiTexture.pixelInset.x;
+			guiTexture.pixelInset = inset;
+			inset = guiTexture.pixelInset;
+			inset.y = sBg.guiTexture.pixelInset.y;
+			guiTexture.pixelInset = inset;
 		}
 		else
 		{
-			rect = guiTexture.pixelInset;
+			inset = guiTexture.pixelInset;
 			// Applied every LateUpdate, so the offset holds while the bar moves.
-			rect.x = sBg.guiTexture.pixelInset.x + 63.3f;
-			guiTexture.pixelInset = rect;
-			rect3 = guiTexture.pixelInset;
-			rect3.y = sBg.guiTexture.pixelInset.y + 12.7f;
-			guiTexture.pixelInset = rect3;
+			inset.x = sBg.guiTexture.pixelInset.x + 63.3f;
+			guiTexture.pixelInset = inset;
+			inset = guiTexture.pixelInset;
+			inset.y = sBg.guiTexture.pixelInset.y + 12.7f;
+			guiTexture.pixelInset = inset;
 		}
 	}
 

@@ -28,16 +28,16 @@ public class AchieveMentMove : MonoBehaviour
 
 	public virtual void Start()
 	{
-		GameObject gameObject = GameObject.Find("/MainLogic");
-		MainLogicScript = (MainLogic)gameObject.GetComponent(typeof(MainLogic));
-		int num = Screen.height - uDevelopHeight;
-		Rect pixelInset = guiTexture.pixelInset;
-		pixelInset.y = guiTexture.pixelInset.y + num / 2;
-		guiTexture.pixelInset = pixelInset;
+		GameObject mainLogic = GameObject.Find("/MainLogic");
+		MainLogicScript = (MainLogic)mainLogic.GetComponent(typeof(MainLogic));
+		int uOffsetY = Screen.height - uDevelopHeight;
+		Rect inset = guiTexture.pixelInset;
+		inset.y = guiTexture.pixelInset.y + uOffsetY / 2;
+		guiTexture.pixelInset = inset;
 		uMoveToPositionY = (int)guiTexture.pixelInset.y;
-		Rect pixelInset2 = guiTexture.pixelInset;
-		pixelInset2.y = guiTexture.pixelInset.y + 100;
-		guiTexture.pixelInset = pixelInset2;
+		inset = guiTexture.pixelInset;
+		inset.y = guiTexture.pixelInset.y + 100;
+		guiTexture.pixelInset = inset;
 		sBg = GameObject.Find("/achievement/achievementboard_bar");
 	}
 
@@ -59,31 +59,29 @@ public class AchieveMentMove : MonoBehaviour
 
 	public virtual void move()
 	{
-		Rect pixelInset;
-		Rect pixelInset3;
-		Rect pixelInset5;
+		Rect inset;
 		if (uMoveDirection != 0)
 		{
-			pixelInset = guiTexture.pixelInset;
+			inset = guiTexture.pixelInset;
 			// Positive direction moves down at 200 pixels per second, negative moves up at the
 			// same rate.
-			pixelInset.y = guiTexture.pixelInset.y + -200 * uMoveDirection * Time.deltaTime;
-			guiTexture.pixelInset = pixelInset;
+			inset.y = guiTexture.pixelInset.y + -200 * uMoveDirection * Time.deltaTime;
+			guiTexture.pixelInset = inset;
 			// Clamping to the target avoids overshoot from a large frame step and starts the
 			// three-second hold.
 			if (uMoveDirection > 0 && guiTexture.pixelInset.y <= uMoveToPositionY)
 			{
-				pixelInset3 = guiTexture.pixelInset;
-				pixelInset3.y = uMoveToPositionY;
-				guiTexture.pixelInset = pixelInset3;
+				inset = guiTexture.pixelInset;
+				inset.y = uMoveToPositionY;
+				guiTexture.pixelInset = inset;
 				uMoveDirection = 0;
 				bDelay = true;
 			}
 			else if (uMoveDirection < 0 && guiTexture.pixelInset.y >= 480f)
 			{
-				pixelInset5 = guiTexture.pixelInset;
-				pixelInset5.y = 480f;
-				guiTexture.pixelInset = pixelInset5;
+				inset = guiTexture.pixelInset;
+				inset.y = 480f;
+				guiTexture.pixelInset = inset;
 				uMoveDirection = 0;
 				MainLogicScript.bShowingAchievementBoard = false;
 			}

@@ -10,8 +10,8 @@ public class AchievementBoard : MonoBehaviour
 
 	public virtual void Start()
 	{
-		GameObject gameObject = GameObject.Find("achievement/text");
-		foreach (Transform child in gameObject.transform)
+		GameObject achievementText = GameObject.Find("achievement/text");
+		foreach (Transform child in achievementText.transform)
 		{
 			child.gameObject.AddComponent(typeof(AchieveMentItemMove));
 		}

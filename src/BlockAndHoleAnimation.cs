@@ -22,8 +22,8 @@ public class BlockAndHoleAnimation : MonoBehaviour
 	public virtual void Start()
 	{
 		player = GameObject.Find("/Player");
-		GameObject gameObject = GameObject.Find("/MainLogic");
-		MainLogicScript = (MainLogic)gameObject.GetComponent(typeof(MainLogic));
+		GameObject mainLogic = GameObject.Find("/MainLogic");
+		MainLogicScript = (MainLogic)mainLogic.GetComponent(typeof(MainLogic));
 	}
 
 	public virtual void Update()

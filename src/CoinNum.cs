@@ -30,23 +30,23 @@ public class CoinNum : MonoBehaviour
 
 	public virtual void Start()
 	{
-		GameObject gameObject = GameObject.Find("/MainLogic");
-		MainLogicScript = (MainLogic)gameObject.GetComponent(typeof(MainLogic));
-		GameObject gameObject2 = GameObject.Find("/GameData(Clone)");
-		gameDataScript = (GameData)gameObject2.GetComponent(typeof(GameData));
+		GameObject mainLogic = GameObject.Find("/MainLogic");
+		MainLogicScript = (MainLogic)mainLogic.GetComponent(typeof(MainLogic));
+		GameObject gameData = GameObject.Find("/GameData(Clone)");
+		gameDataScript = (GameData)gameData.GetComponent(typeof(GameData));
 		// Width and height differences from the 480x854 design size shift the digits toward the
 		// top-right corner.
-		int num = Screen.width - uDevelopWidth;
-		int num2 = Screen.height - uDevelopHeight;
-		GameObject gameObject3 = GameObject.Find("/GameUI/asCoinNum");
+		int uOffsetX = Screen.width - uDevelopWidth;
+		int uOffsetY = Screen.height - uDevelopHeight;
+		GameObject asCoinNum = GameObject.Find("/GameUI/asCoinNum");
 		for (int i = 0; i < 8; i++)
 		{
 			asNum[i] = (GameObject)Instantiate(DistanceNum, new Vector3(0f, 0f, 0f), rotate);
 			asNum[i].transform.position = Vector3.zero;
 			asNum[i].transform.localScale = new Vector3(0f, 0f, 0f);
 			// Digits sit 15 pixels apart, each 18 by 25.
-			asNum[i].guiTexture.pixelInset = new Rect(330 + i * 15 + num, 753 + num2, 18f, 25f);
-			asNum[i].transform.parent = gameObject3.transform;
+			asNum[i].guiTexture.pixelInset = new Rect(330 + i * 15 + uOffsetX, 753 + uOffsetY, 18f, 25f);
+			asNum[i].transform.parent = asCoinNum.transform;
 			aNumScript[i] = (UISprite2D)asNum[i].GetComponent(typeof(UISprite2D));
 		}
 		// The first four digits are given zero size, so only the last four show, though all eight

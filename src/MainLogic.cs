@@ -275,12 +275,12 @@ public class MainLogic : MonoBehaviour
 					bRelive = false;
 					// When relive protection expires, the runner goes back to full opacity and its
 					// original texture.
-					GameObject spriteRenderer0 = GameObject.Find("/Player/runner/runner");
+					GameObject runner = GameObject.Find("/Player/runner/runner");
 					int alpha=1;
-					Color tmpColor0 = spriteRenderer0.renderer.material.color;
-        			tmpColor0.a =alpha;
-        			spriteRenderer0.renderer.material.color=tmpColor0;
-        			spriteRenderer0.renderer.material.mainTexture = playerScript.playerOrignalMaterial;
+					Color color = runner.renderer.material.color;
+        			color.a =alpha;
+        			runner.renderer.material.color=color;
+        			runner.renderer.material.mainTexture = playerScript.playerOrignalMaterial;
 				}
 			}
 			if(bStartSpeedUp)
@@ -305,10 +305,10 @@ public class MainLogic : MonoBehaviour
 					playerScript.bFlash = true;
 					enableHoleWay(true);
 					//leer the  camera shake
-					GameObject go2 = GameObject.Find("/Player/SelfCamera");
+					GameObject selfCamera = GameObject.Find("/Player/SelfCamera");
 			
-					SelfCameraControl selfCamera1 = (SelfCameraControl)go2.GetComponent(typeof(SelfCameraControl));
-					selfCamera1.bReadyToStopVibrate = true;
+					SelfCameraControl selfCameraScript = (SelfCameraControl)selfCamera.GetComponent(typeof(SelfCameraControl));
+					selfCameraScript.bReadyToStopVibrate = true;
 				}
 					
 			}
@@ -326,7 +326,7 @@ public class MainLogic : MonoBehaviour
 		if(bCreateNewRoad== true)
 		{
 			GameObject newRoad = null;
-			Quaternion qno2 = new Quaternion();
+			Quaternion rotation = new Quaternion();
 			
 			float tmpEndPositionX = vEndPosition.x;
 			float tmpEndPositionZ = vEndPosition.z;
@@ -401,7 +401,7 @@ public class MainLogic : MonoBehaviour
 			// the increment at the bottom still runs, so the count ends at 1.
 			if(uCreateRoadCount ==0)
 			{
-				newRoad =(GameObject)Instantiate(Road,new Vector3(0,0,0),qno2);
+				newRoad =(GameObject)Instantiate(Road,new Vector3(0,0,0),rotation);
 				currentRunRoad = newRoad;
 				aFourRoad[0] = newRoad;
 				bCreateNewRoad = false;
@@ -410,8 +410,8 @@ public class MainLogic : MonoBehaviour
 			else if(uCreateRoadCount == -1)//left road
 			{
 				float leftPositionX = tmpEndPositionX-(uRoadCellLength*nPositionStepX);
-				float leftPositionz = tmpEndPositionZ+(uRoadCellLength*nPositionStepZ);
-				newRoad = (GameObject)Instantiate(Road,new Vector3(leftPositionX,0,leftPositionz),qno2);
+				float leftPositionZ = tmpEndPositionZ+(uRoadCellLength*nPositionStepZ);
+				newRoad = (GameObject)Instantiate(Road,new Vector3(leftPositionX,0,leftPositionZ),rotation);
 				// Rotation x and z take quaternion components rather than angles. Only the Y angle
 				// is meaningful here.
 				newRoad.transform.eulerAngles = new Vector3(newRoad.transform.rotation.x,uCurrentRoadRotation-90,newRoad.transform.rotation.z);
@@ -423,7 +423,7 @@ public class MainLogic : MonoBehaviour
 			{
 				float rightPositionX = tmpEndPositionX+(uRoadCellLength*nPositionStepX);
 				float rightPositionZ = tmpEndPositionZ+(uRoadCellLength*nPositionStepZ);
-				newRoad = (GameObject)Instantiate(Road,new Vector3(rightPositionX,0,rightPositionZ),qno2);
+				newRoad = (GameObject)Instantiate(Road,new Vector3(rightPositionX,0,rightPositionZ),rotation);
 				newRoad.transform.eulerAngles = new Vector3(newRoad.transform.rotation.x,uCurrentRoadRotation+90,newRoad.transform.rotation.z);
 				bCreateNewRoad = false;
 				uCreateRoadCount = 0;
@@ -433,7 +433,7 @@ public class MainLogic : MonoBehaviour
 			{
 				float PositionX = tmpEndPositionX+(uRoadCellLength*nPositionStepX);
 				float PositionZ = tmpEndPositionZ+(uRoadCellLength*nPositionStepZ);
-				newRoad = (GameObject)Instantiate(Road,new Vector3(PositionX,0,PositionZ),qno2);
+				newRoad = (GameObject)Instantiate(Road,new Vector3(PositionX,0,PositionZ),rotation);
 				newRoad.transform.eulerAngles = new Vector3(newRoad.transform.rotation.x,uCurrentRoadRotation,newRoad.transform.rotation.z);
 				bCreateNewRoad = false;
 				uCreateRoadCount = 0;
@@ -937,9 +937,9 @@ public class MainLogic : MonoBehaviour
 		if(bStartGame&&bUIAutoMove == false && Time.timeScale!=0)
 		{
 			Time.timeScale = 0;
-			GameObject go3 = GameObject.Find("/Player/SelfCamera");
-			SelfCameraControl selfCamera2 = (SelfCameraControl)go3.GetComponent(typeof(SelfCameraControl));
-			selfCamera2.bReadyToStopVibrate = true;
+			GameObject selfCamera = GameObject.Find("/Player/SelfCamera");
+			SelfCameraControl selfCameraScript = (SelfCameraControl)selfCamera.GetComponent(typeof(SelfCameraControl));
+			selfCameraScript.bReadyToStopVibrate = true;
 			GameObject runner = GameObject.Find("/Player/runner");
 			runner.animation.Stop();
 			

@@ -41,21 +41,21 @@ public class UI_pause : MonoBehaviour
 
         player = GameObject.Find("/Player");
 
-        GameObject obj2 = GameObject.Find("/UI_pause/Group/UI_Pause_2D_main_menu_btn");
+        GameObject btn = GameObject.Find("/UI_pause/Group/UI_Pause_2D_main_menu_btn");
         // button3D is added at runtime, and each child mesh gets a MeshCollider next to it,
         // presumably so the button can be hit-tested against the rendered mesh.
-        obj2.AddComponent("button3D");
-        foreach (Transform child in obj2.transform)
+        btn.AddComponent("button3D");
+        foreach (Transform child in btn.transform)
             child.gameObject.AddComponent("MeshCollider");
 
-        obj2 = GameObject.Find("/UI_pause/Group/UI_Pause_2D_new_game_btn");
-        obj2.AddComponent("button3D");
-        foreach (Transform child in obj2.transform)
+        btn = GameObject.Find("/UI_pause/Group/UI_Pause_2D_new_game_btn");
+        btn.AddComponent("button3D");
+        foreach (Transform child in btn.transform)
             child.gameObject.AddComponent("MeshCollider");
 
-        obj2 = GameObject.Find("/UI_pause/Group/UI_Pause_2D_resume_btn");
-        obj2.AddComponent("button3D");
-        foreach (Transform child in obj2.transform)
+        btn = GameObject.Find("/UI_pause/Group/UI_Pause_2D_resume_btn");
+        btn.AddComponent("button3D");
+        foreach (Transform child in btn.transform)
             child.gameObject.AddComponent("MeshCollider");
 
         asDistanceNum = new GameObject[8];
@@ -149,14 +149,14 @@ public class UI_pause : MonoBehaviour
     {
         if (UnityEngine.Input.GetMouseButtonUp(0))
         {
-            GameObject Obj = null;
+            GameObject btn = null;
             button3D btnScript = null;
 
-            Obj = GameObject.Find("UI_pause/Group/UI_Pause_2D_resume_btn");
-            btnScript = (button3D)Obj.GetComponent(typeof(button3D));
-            // Obj is tested for null only after GetComponent has already used it, so a missing
+            btn = GameObject.Find("UI_pause/Group/UI_Pause_2D_resume_btn");
+            btnScript = (button3D)btn.GetComponent(typeof(button3D));
+            // btn is tested for null only after GetComponent has already used it, so a missing
             // button throws before this check.
-            if (Obj != null && btnScript.release(UnityEngine.Input.mousePosition))
+            if (btn != null && btnScript.release(UnityEngine.Input.mousePosition))
             {
                 RenderSettings.ambientLight = Color.white;
                 // Resuming does not return control straight away. A countdown object is spawned
@@ -179,32 +179,32 @@ public class UI_pause : MonoBehaviour
                 jc.CallStatic("hideAd");
             }
 
-            Obj = GameObject.Find("UI_pause/Group/UI_Pause_2D_main_menu_btn");
-            btnScript = (button3D)Obj.GetComponent(typeof(button3D));
-            if (Obj != null && btnScript.release(UnityEngine.Input.mousePosition))
+            btn = GameObject.Find("UI_pause/Group/UI_Pause_2D_main_menu_btn");
+            btnScript = (button3D)btn.GetComponent(typeof(button3D));
+            if (btn != null && btnScript.release(UnityEngine.Input.mousePosition))
             {
                 Time.timeScale = 1;
 
                 GameObject obj = GameObject.Find("/GameData(Clone)");
-                GameData spScript = (GameData)obj.GetComponent(typeof(GameData));
+                GameData dataScript = (GameData)obj.GetComponent(typeof(GameData));
                 // State 0 together with bRestartGame is what this path writes to GameData before
                 // loading the loading scene. The new-game path below writes 1 instead.
-                spScript.uGameState = 0;
-                spScript.bRestartGame = true;
+                dataScript.uGameState = 0;
+                dataScript.bRestartGame = true;
 
                 // Unlike resume and new game, this path does not call hideAd.
                 Application.LoadLevel("UI_loading");
             }
 
-            Obj = GameObject.Find("UI_pause/Group/UI_Pause_2D_new_game_btn");
-            btnScript = (button3D)Obj.GetComponent(typeof(button3D));
-            if (Obj != null && btnScript.release(UnityEngine.Input.mousePosition))
+            btn = GameObject.Find("UI_pause/Group/UI_Pause_2D_new_game_btn");
+            btnScript = (button3D)btn.GetComponent(typeof(button3D));
+            if (btn != null && btnScript.release(UnityEngine.Input.mousePosition))
             {
                 Time.timeScale = 1;
 
                 GameObject obj = GameObject.Find("/GameData(Clone)");
-                GameData spScript = (GameData)obj.GetComponent(typeof(GameData));
-                spScript.uGameState = 1;
+                GameData dataScript = (GameData)obj.GetComponent(typeof(GameData));
+                dataScript.uGameState = 1;
 
                 Application.LoadLevel("UI_loading");
 

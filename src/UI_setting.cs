@@ -44,41 +44,41 @@ public class UI_setting : MonoBehaviour
         // 0 becomes 1, and every save writes fSensitive - 1.
         gameDataScript.fSensitive = PlayerPrefs.GetInt("sensitive", 0) + 1;
 
-        GameObject obj0 = GameObject.Find("/MainLogic");
-        MainLogicScript = (MainLogic)obj0.GetComponent(typeof(MainLogic));
+        obj = GameObject.Find("/MainLogic");
+        MainLogicScript = (MainLogic)obj.GetComponent(typeof(MainLogic));
 
         button3D btnScript = null;
 
         player = GameObject.Find("/Player");
-        GameObject obj2 = GameObject.Find("/UI_setting/Group/UI_setting_back");
-        obj2.AddComponent("button3D");
-        foreach (Transform child in obj2.transform)
+        GameObject btn = GameObject.Find("/UI_setting/Group/UI_setting_back");
+        btn.AddComponent("button3D");
+        foreach (Transform child in btn.transform)
             child.gameObject.AddComponent("MeshCollider");
 
-        obj2 = GameObject.Find("/UI_setting/Group/UI_setting_music_btn");
-        obj2.AddComponent("button3D");
-        pMusicScript = (button3D)obj2.GetComponent(typeof(button3D));
+        btn = GameObject.Find("/UI_setting/Group/UI_setting_music_btn");
+        btn.AddComponent("button3D");
+        pMusicScript = (button3D)btn.GetComponent(typeof(button3D));
         // bSwitch marks the button as a toggle, so its on state can be set from saved values in
         // LateUpdate.
         pMusicScript.bSwitch = true;
-        foreach (Transform child in obj2.transform)
+        foreach (Transform child in btn.transform)
             child.gameObject.AddComponent("MeshCollider");
 
-        obj2 = GameObject.Find("/UI_setting/Group/UI_setting_sound_btn");
-        obj2.AddComponent("button3D");
-        pSfxScript = (button3D)obj2.GetComponent(typeof(button3D));
+        btn = GameObject.Find("/UI_setting/Group/UI_setting_sound_btn");
+        btn.AddComponent("button3D");
+        pSfxScript = (button3D)btn.GetComponent(typeof(button3D));
         pSfxScript.bSwitch = true;
-        foreach (Transform child in obj2.transform)
+        foreach (Transform child in btn.transform)
             child.gameObject.AddComponent("MeshCollider");
 
-        obj2 = GameObject.Find("/UI_setting/Group/UI_setting_high_press");
-        obj2.AddComponent("button3D");
-        foreach (Transform child in obj2.transform)
+        btn = GameObject.Find("/UI_setting/Group/UI_setting_high_press");
+        btn.AddComponent("button3D");
+        foreach (Transform child in btn.transform)
             child.gameObject.AddComponent("MeshCollider");
 
-        obj2 = GameObject.Find("/UI_setting/Group/UI_setting_low_press");
-        obj2.AddComponent("button3D");
-        foreach (Transform child in obj2.transform)
+        btn = GameObject.Find("/UI_setting/Group/UI_setting_low_press");
+        btn.AddComponent("button3D");
+        foreach (Transform child in btn.transform)
             child.gameObject.AddComponent("MeshCollider");
 
         sSensitiveBtn = GameObject.Find("/UI_setting/Group/UI_setting_loading_bar/loading_bar_control");
@@ -93,18 +93,18 @@ public class UI_setting : MonoBehaviour
         // class.
         sSensitiveBar.AddComponent("MeshCollider");
 
-        obj2 = GameObject.Find("/UI_setting/Group/UI_setting_invert_x_btn");
-        obj2.AddComponent("button3D");
-        pInvertXScript = (button3D)obj2.GetComponent(typeof(button3D));
+        btn = GameObject.Find("/UI_setting/Group/UI_setting_invert_x_btn");
+        btn.AddComponent("button3D");
+        pInvertXScript = (button3D)btn.GetComponent(typeof(button3D));
         pInvertXScript.bSwitch = true;
-        foreach (Transform child in obj2.transform)
+        foreach (Transform child in btn.transform)
             child.gameObject.AddComponent("MeshCollider");
 
-        obj2 = GameObject.Find("/UI_setting/Group/UI_setting_invert_y_btn");
-        obj2.AddComponent("button3D");
-        pInvertYScript = (button3D)obj2.GetComponent(typeof(button3D));
+        btn = GameObject.Find("/UI_setting/Group/UI_setting_invert_y_btn");
+        btn.AddComponent("button3D");
+        pInvertYScript = (button3D)btn.GetComponent(typeof(button3D));
         pInvertYScript.bSwitch = true;
-        foreach (Transform child in obj2.transform)
+        foreach (Transform child in btn.transform)
             child.gameObject.AddComponent("MeshCollider");
 
         int i=0;
@@ -154,12 +154,12 @@ public class UI_setting : MonoBehaviour
     {
         if (UnityEngine.Input.GetMouseButtonUp(0))
         {
-            GameObject Obj = null;
+            GameObject btn = null;
             button3D btnScript = null;
 
-            Obj = GameObject.Find("/UI_setting/Group/UI_setting_back");
-            btnScript = (button3D)Obj.GetComponent(typeof(button3D));
-            if (Obj != null && btnScript.release(UnityEngine.Input.mousePosition))
+            btn = GameObject.Find("/UI_setting/Group/UI_setting_back");
+            btnScript = (button3D)btn.GetComponent(typeof(button3D));
+            if (btn != null && btnScript.release(UnityEngine.Input.mousePosition))
             {
 
                 Time.timeScale = 1;
@@ -169,9 +169,9 @@ public class UI_setting : MonoBehaviour
                 Application.LoadLevelAdditive("UI_start_2D");
             }
 
-            Obj = GameObject.Find("/UI_setting/Group/UI_setting_music_btn");
-            btnScript = (button3D)Obj.GetComponent(typeof(button3D));
-            if (Obj != null && btnScript.release(UnityEngine.Input.mousePosition))
+            btn = GameObject.Find("/UI_setting/Group/UI_setting_music_btn");
+            btnScript = (button3D)btn.GetComponent(typeof(button3D));
+            if (btn != null && btnScript.release(UnityEngine.Input.mousePosition))
             {
                 // Flipping with 1 - x assumes bMusic is exactly 0 or 1. Any other value would keep
                 // producing values outside that range.
@@ -186,18 +186,18 @@ public class UI_setting : MonoBehaviour
                 PlayerPrefs.SetInt("music", gameDataScript.bMusic );
             }
 
-            Obj = GameObject.Find("/UI_setting/Group/UI_setting_sound_btn");
-            btnScript = (button3D)Obj.GetComponent(typeof(button3D));
-            if (Obj != null && btnScript.release(UnityEngine.Input.mousePosition))
+            btn = GameObject.Find("/UI_setting/Group/UI_setting_sound_btn");
+            btnScript = (button3D)btn.GetComponent(typeof(button3D));
+            if (btn != null && btnScript.release(UnityEngine.Input.mousePosition))
             {
                 gameDataScript.bSfx = 1 - gameDataScript.bSfx;
 
                 PlayerPrefs.SetInt("sfx", gameDataScript.bSfx);
             }
 
-            Obj = GameObject.Find("/UI_setting/Group/UI_setting_high_press");
-            btnScript = (button3D)Obj.GetComponent(typeof(button3D));
-            if (Obj != null && btnScript.release(UnityEngine.Input.mousePosition))
+            btn = GameObject.Find("/UI_setting/Group/UI_setting_high_press");
+            btnScript = (button3D)btn.GetComponent(typeof(button3D));
+            if (btn != null && btnScript.release(UnityEngine.Input.mousePosition))
             {
                 // The high button stops when fSensitive reaches 8, so the stored index can go no
                 // higher than 7.
@@ -211,9 +211,9 @@ public class UI_setting : MonoBehaviour
                 }
             }
 
-            Obj = GameObject.Find("/UI_setting/Group/UI_setting_low_press");
-            btnScript = (button3D)Obj.GetComponent(typeof(button3D));
-            if (Obj != null && btnScript.release(UnityEngine.Input.mousePosition))
+            btn = GameObject.Find("/UI_setting/Group/UI_setting_low_press");
+            btnScript = (button3D)btn.GetComponent(typeof(button3D));
+            if (btn != null && btnScript.release(UnityEngine.Input.mousePosition))
             {
                 // The low button stops when fSensitive reaches 1, so the stored index can go no
                 // lower than 0.
@@ -227,18 +227,18 @@ public class UI_setting : MonoBehaviour
                 }
             }
 
-            Obj = GameObject.Find("/UI_setting/Group/UI_setting_invert_x_btn");
-            btnScript = (button3D)Obj.GetComponent(typeof(button3D));
-            if (Obj != null && btnScript.release(UnityEngine.Input.mousePosition))
+            btn = GameObject.Find("/UI_setting/Group/UI_setting_invert_x_btn");
+            btnScript = (button3D)btn.GetComponent(typeof(button3D));
+            if (btn != null && btnScript.release(UnityEngine.Input.mousePosition))
             {
                 gameDataScript.bInvertX = 1 - gameDataScript.bInvertX;
 
                 PlayerPrefs.SetInt("invert x", gameDataScript.bInvertX);
             }
 
-            Obj = GameObject.Find("/UI_setting/Group/UI_setting_invert_y_btn");
-            btnScript = (button3D)Obj.GetComponent(typeof(button3D));
-            if (Obj != null && btnScript.release(UnityEngine.Input.mousePosition))
+            btn = GameObject.Find("/UI_setting/Group/UI_setting_invert_y_btn");
+            btnScript = (button3D)btn.GetComponent(typeof(button3D));
+            if (btn != null && btnScript.release(UnityEngine.Input.mousePosition))
             {
                 gameDataScript.bInvertY = 1 - gameDataScript.bInvertY;
 

@@ -12,8 +12,8 @@ public class WallAnimation : MonoBehaviour {
 	private int uStep = 10 + Random.Range(3, 15);
 	private void Start () {
 		player = GameObject.Find("/Player");
-		GameObject MainLogic = GameObject.Find("/MainLogic");
-		MainLogicScript = (global::MainLogic)MainLogic.GetComponent(typeof(global::MainLogic));
+		GameObject mainLogic = GameObject.Find("/MainLogic");
+		MainLogicScript = (MainLogic)mainLogic.GetComponent(typeof(MainLogic));
 	}
 
 	private void Update () {

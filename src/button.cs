@@ -59,8 +59,8 @@ public class button : MonoBehaviour {
 	void Start () {
 		normalTexture = myGUITexture.texture;
 
-	    GameObject MainLogic = GameObject.Find("/MainLogic");
-	    MainLogicScript = (global::MainLogic)MainLogic.GetComponent(typeof(global::MainLogic));
+	    GameObject mainLogic = GameObject.Find("/MainLogic");
+	    MainLogicScript = (MainLogic)mainLogic.GetComponent(typeof(MainLogic));
 
 	}
 	

@@ -14,8 +14,8 @@ public class distanceNum : MonoBehaviour {
 
     private void Start () {
 
-        GameObject MainLogic = GameObject.Find("/MainLogic");
-        MainLogicScript = (global::MainLogic)MainLogic.GetComponent(typeof(global::MainLogic));
+        GameObject mainLogic = GameObject.Find("/MainLogic");
+        MainLogicScript = (MainLogic)mainLogic.GetComponent(typeof(MainLogic));
 		
 		
 	    // Positive when the screen is larger than the 480x854 layout, so the digits keep their

@@ -18,8 +18,8 @@ public class distanceNumRemind : MonoBehaviour {
 
     private void Start () {
 
-        GameObject MainLogic = GameObject.Find("/MainLogic");
-        MainLogicScript = (global::MainLogic)MainLogic.GetComponent(typeof(global::MainLogic));
+        GameObject mainLogic = GameObject.Find("/MainLogic");
+        MainLogicScript = (MainLogic)mainLogic.GetComponent(typeof(MainLogic));
 		
 		uCurrentGameScore = MainLogicScript.uRunDistance;
 	    int iScreenOffsetx = Screen.width - uDevelopWidth;
@@ -41,19 +41,13 @@ public class distanceNumRemind : MonoBehaviour {
 		 }
 
 		// Moves the parent to viewport x and y of 0.5, so the digits are centred on screen.
-		float tvpos = 0.5f;
 		var Targetpos = asDistanceNumRemind.transform.position;
-		float uyui;
-		Targetpos.x = uyui = tvpos;
-		Vector3 rtg;
-		asDistanceNumRemind.transform.position = rtg = Targetpos;
+		Targetpos.x = 0.5f;
+		asDistanceNumRemind.transform.position = Targetpos;
 
-		float Tppos = 0.5f;
 		var TargetYpos = asDistanceNumRemind.transform.position;
-		float gfui;
-		TargetYpos.y = gfui = Tppos;
-		Vector3 htg;
-		asDistanceNumRemind.transform.position = htg = TargetYpos;
+		TargetYpos.y = 0.5f;
+		asDistanceNumRemind.transform.position = TargetYpos;
 	}
 				
 	public virtual void setValue(int uNum) {
