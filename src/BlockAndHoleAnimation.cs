@@ -30,8 +30,8 @@ public class BlockAndHoleAnimation : MonoBehaviour
 	{
 		if (!bAnimationed)
 		{
-			float num = Vector3.Distance(player.transform.position, transform.position);
-			if (num <= uStep)
+			float fMoveDistance = Vector3.Distance(player.transform.position, transform.position);
+			if (fMoveDistance <= uStep)
 			{
 				animation.Play();
 				bAnimationed = true;

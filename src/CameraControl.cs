@@ -40,7 +40,7 @@ public class CameraControl : MonoBehaviour
 	public virtual void Update()
 	{
 		// Per-frame step, not scaled by deltaTime, so dip speed depends on frame rate.
-		float num = 0.18f;
+		float fStep = 0.18f;
 		Vector3 position = transform.position;
 		position.x = selfCamera.transform.position.x;
 		transform.position = position;
@@ -54,7 +54,7 @@ public class CameraControl : MonoBehaviour
 			if (nMoveDirection == -1)
 			{
 				position = transform.position;
-				position.y = transform.position.y + num * nMoveDirection;
+				position.y = transform.position.y + fStep * nMoveDirection;
 				transform.position = position;
 				if (transform.position.y <= -1f)
 				{
@@ -69,7 +69,7 @@ public class CameraControl : MonoBehaviour
 				position = transform.position;
 				// Rising is three times faster, 0.54 per frame, back to the Y stored in
 				// nPrePositionY.
-				position.y = transform.position.y + num * nMoveDirection * 3f;
+				position.y = transform.position.y + fStep * nMoveDirection * 3f;
 				transform.position = position;
 				if (transform.position.y >= nPrePositionY)
 				{

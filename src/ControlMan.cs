@@ -107,11 +107,11 @@ public class ControlMan : MonoBehaviour
 		playerMaterial = GameObject.Find("/Player/runner/runner");
 		shaderNormal = Shader.Find("Diffuse");
 		shaderTransparent = Shader.Find("Transparent/Diffuse");
-		GameObject tempGo = GameObject.Find("/Player/runner");
+		GameObject runner = GameObject.Find("/Player/runner");
 		// RunnerMove is added and then deactivated with its object. Slowdown and relive reach it
 		// later by that path.
-		tempGo.AddComponent("RunnerMove");
-		tempGo.SetActiveRecursively(false);
+		runner.AddComponent("RunnerMove");
+		runner.SetActiveRecursively(false);
 	}
 	
 	public virtual void OnEndGame()
@@ -336,8 +336,8 @@ public class ControlMan : MonoBehaviour
 			bSlowDown = false;
 			if (uCrackLevel == 2)
 			{
-				GameObject placeholder = GameObject.Find("/Player/runner");
-				RunnerMove script = (RunnerMove)(placeholder.GetComponent(typeof(RunnerMove)));
+				GameObject runner = GameObject.Find("/Player/runner");
+				RunnerMove script = (RunnerMove)(runner.GetComponent(typeof(RunnerMove)));
 				script.bMove = true;
 			}
 		}
@@ -350,8 +350,8 @@ public class ControlMan : MonoBehaviour
 			{
 				Time.timeScale = 0;
 				MainLogicScript.bStartGame = false;
-				GameObject placeholder = GameObject.Find("/GameUI");
-				foreach (Transform iter in placeholder.transform)
+				GameObject gameUI = GameObject.Find("/GameUI");
+				foreach (Transform iter in gameUI.transform)
 				{
 					iter.gameObject.SetActiveRecursively(false);
 				}
@@ -664,8 +664,8 @@ public class ControlMan : MonoBehaviour
 		{
 			Time.timeScale = 0;
 			MainLogicScript.bStartGame = false;
-			GameObject placeholder = GameObject.Find("/GameUI");
-			foreach (Transform iter in placeholder.transform)
+			GameObject gameUI = GameObject.Find("/GameUI");
+			foreach (Transform iter in gameUI.transform)
 			{
 				iter.gameObject.SetActiveRecursively(false);
 			}
@@ -682,8 +682,8 @@ public class ControlMan : MonoBehaviour
 		Vector3 relivePosition = thisTransform.transform.position;
 		relivePosition.y = -1.047551f;
 		thisTransform.transform.position = relivePosition;
-		GameObject placeholder = GameObject.Find("/Player/runner");
-		RunnerMove script = (RunnerMove)(placeholder.GetComponent(typeof(RunnerMove)));
+		GameObject runner = GameObject.Find("/Player/runner");
+		RunnerMove script = (RunnerMove)(runner.GetComponent(typeof(RunnerMove)));
 		script.reset();
 		MainLogicScript.bRelive = false;
 		MainLogicScript.afItemElapseTime[3] = 0;
@@ -704,10 +704,10 @@ public class ControlMan : MonoBehaviour
 		{
 			return;
 		}
-		GameObject placeholder = GameObject.Find("/ItemUI/startSpeedUp_btn");
-		UnityEngine.Object.DestroyObject(placeholder);
-		GameObject placeholder2 = GameObject.Find("/ItemUI/relive_btn");
-		UnityEngine.Object.DestroyObject(placeholder2);
+		GameObject speedUpBtn = GameObject.Find("/ItemUI/startSpeedUp_btn");
+		UnityEngine.Object.DestroyObject(speedUpBtn);
+		GameObject reliveBtn = GameObject.Find("/ItemUI/relive_btn");
+		UnityEngine.Object.DestroyObject(reliveBtn);
 		// With bRelive set, the run goes on through relive() instead of ending. relive() clears
 		// the flag, so this happens once.
 		if (MainLogicScript.bRelive)

@@ -128,8 +128,8 @@ public class CreateRoad : MonoBehaviour {
 				// While speeding up or hidden, obstacle colliders start disabled so newly built
 				// pieces cannot stop the runner.
 				if( MainLogicScript.bSpeedUping || MainLogicScript.bHide ){
-					MeshCollider bb = ss.GetComponent("MeshCollider") as MeshCollider;
-					bb.enabled = false;										
+					MeshCollider meshCollider = ss.GetComponent("MeshCollider") as MeshCollider;
+					meshCollider.enabled = false;										
 				}
 			}
 			
@@ -258,12 +258,12 @@ public class CreateRoad : MonoBehaviour {
 			
 		}
 				
-		int aa = 0;
+		int nLaneX = 0;
 		float uposY = -0.9f;
 		GameObject sItemCoinRoad = null,sItemCoinRoad2 = null,sItemCreateRoad = null;
-		if( int.Parse( mapInfo[jj] ) == 17 || int.Parse( mapInfo[jj] ) == 20 ) { aa = -1; sItemCoinRoad = Instantiate(Coin,new Vector3(0,0,(i-jj)*uRoadCellLength),rotate) as GameObject;	}
-		else if(  int.Parse( mapInfo[jj] ) == 18 || int.Parse( mapInfo[jj] ) ==21 ) { aa = 0; sItemCoinRoad = Instantiate(Coin,new Vector3(0,0,(i-jj)*uRoadCellLength),rotate) as GameObject;	}
-		else if(  int.Parse( mapInfo[jj] ) == 19 || int.Parse( mapInfo[jj] ) ==22 ) { aa = 1; sItemCoinRoad = Instantiate(Coin,new Vector3(0,0,(i-jj)*uRoadCellLength),rotate) as GameObject;	}
+		if( int.Parse( mapInfo[jj] ) == 17 || int.Parse( mapInfo[jj] ) == 20 ) { nLaneX = -1; sItemCoinRoad = Instantiate(Coin,new Vector3(0,0,(i-jj)*uRoadCellLength),rotate) as GameObject;	}
+		else if(  int.Parse( mapInfo[jj] ) == 18 || int.Parse( mapInfo[jj] ) ==21 ) { nLaneX = 0; sItemCoinRoad = Instantiate(Coin,new Vector3(0,0,(i-jj)*uRoadCellLength),rotate) as GameObject;	}
+		else if(  int.Parse( mapInfo[jj] ) == 19 || int.Parse( mapInfo[jj] ) ==22 ) { nLaneX = 1; sItemCoinRoad = Instantiate(Coin,new Vector3(0,0,(i-jj)*uRoadCellLength),rotate) as GameObject;	}
 		else if(  MainLogicScript.bReadyToCreateItem && int.Parse( mapInfo[jj] ) ==23  )	{
 			
 			bool _bDupleItem = false;
@@ -271,13 +271,13 @@ public class CreateRoad : MonoBehaviour {
 			for( int _tt = 0 ; _tt < 6 ; ++_tt ) if( MainLogicScript.afItemElapseTime[_tt] != 0 ) { _bDupleItem = true; break; }
 			
 			if(!_bDupleItem ){ 
-			int _uRandItemValue = Random.Range(0,5); aa = 0; uposY = 1.35f; //20140813 최고점 1미터 기준으로 생성
+			int _uRandItemValue = Random.Range(0,5); nLaneX = 0; uposY = 1.35f; //20140813 최고점 1미터 기준으로 생성
 			sItemCoinRoad = Instantiate(aItem[_uRandItemValue],new Vector3(1,0, (i-jj)*uRoadCellLength),rotate) as GameObject;
 			}
 		}
 		
 		// Mirrored tracks swap the coin lanes so they stay on the same road pieces.
-		if( uMirrorId != 0 ) aa = -aa;
+		if( uMirrorId != 0 ) nLaneX = -nLaneX;
 		
 		// Codes 20-22 are jump coins and are placed lower than ordinary coins.
 		if( int.Parse( mapInfo[jj] ) >= 20 && int.Parse( mapInfo[jj] ) <= 22 ) uposY = 0.2f;//점프노드.
@@ -285,7 +285,7 @@ public class CreateRoad : MonoBehaviour {
 		if( sItemCoinRoad != null ){
 			sItemCoinRoad.transform.parent = transform;
 			Vector3 _vCoinPos = sItemCoinRoad.transform.localPosition;
-			_vCoinPos.x = aa;
+			_vCoinPos.x = nLaneX;
 			_vCoinPos.y = uposY;
 			// A coin's z is measured from the map's half point; e.g. jj = 25 with a map length of
 			// 40 gives (25-20)*3 = 15.
@@ -299,7 +299,7 @@ public class CreateRoad : MonoBehaviour {
 		if( sItemCoinRoad2 != null ){
 			sItemCoinRoad2.transform.parent = transform;
 			Vector3 _vCoin2Pos = sItemCoinRoad2.transform.localPosition;
-			_vCoin2Pos.x = aa;
+			_vCoin2Pos.x = nLaneX;
 			_vCoin2Pos.y = uposY;
 			_vCoin2Pos.z = (mapLength-jj)*uRoadCellLength-1.0f;
 			sItemCoinRoad2.transform.localPosition = _vCoin2Pos;
@@ -310,7 +310,7 @@ public class CreateRoad : MonoBehaviour {
 		if( sItemCreateRoad != null ){
 			sItemCreateRoad.transform.parent = transform;
 			Vector3 _vItemPos = sItemCreateRoad.transform.localPosition;
-			_vItemPos.x = aa;
+			_vItemPos.x = nLaneX;
 			_vItemPos.y = uposY;
 			_vItemPos.z = (mapLength-jj)*uRoadCellLength+1.0f;
 			sItemCreateRoad.transform.localPosition = _vItemPos;

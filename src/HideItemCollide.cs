@@ -25,9 +25,9 @@ public class HideItemCollide : MonoBehaviour {
             // The power texture is set and then the transparent shader; both go on the material of
             // the runner child under Player.
             Shader s = Shader.Find("Transparent/Diffuse");
-            GameObject caiside = GameObject.Find("/Player/runner/runner");
-            caiside.renderer.material.mainTexture = ControlManScript.powerMaterial;
-            caiside.renderer.material.shader = s;
+            GameObject runnerGO = GameObject.Find("/Player/runner/runner");
+            runnerGO.renderer.material.mainTexture = ControlManScript.powerMaterial;
+            runnerGO.renderer.material.shader = s;
             MainLogicScript.bHide = true;
 
             MainLogicScript.enableHoleWay(false);

@@ -34,7 +34,7 @@ public class LoadXml : MonoBehaviour {
     {
         // Multiplier for every distance threshold; at 1 the bands are 0-1000, 1000-2000, and so
         // on.
-        int canshu = 1;
+        int uDistanceScale = 1;
         string loadWay = string.Empty;
 
 
@@ -44,27 +44,27 @@ public class LoadXml : MonoBehaviour {
 
         // Bands go 1, 2, short, 2, 1, short, then a random pick from 1 or 2 below 7000, from all
         // three below 10000, and short from then on.
-        if(MainLogicScript.uRunDistance < 1000*canshu) {
+        if(MainLogicScript.uRunDistance < 1000*uDistanceScale) {
             iR = UnityEngine.Random.Range(0,aMapNum[0]);
             loadWay = "1"; 
-        } else if(MainLogicScript.uRunDistance < 2000*canshu) {
+        } else if(MainLogicScript.uRunDistance < 2000*uDistanceScale) {
             iR = UnityEngine.Random.Range(0,aMapNum[1]);
             loadWay = "2"; 
-        } else if(MainLogicScript.uRunDistance < 3000*canshu) {
+        } else if(MainLogicScript.uRunDistance < 3000*uDistanceScale) {
             iR = UnityEngine.Random.Range(0,aMapNum[2]);
             loadWay = "short"; 
-        } else if(MainLogicScript.uRunDistance < 4000*canshu) {
+        } else if(MainLogicScript.uRunDistance < 4000*uDistanceScale) {
 
             iR = UnityEngine.Random.Range(0,aMapNum[1]);
             loadWay = "2"; 
-        } else if(MainLogicScript.uRunDistance < 5000*canshu) {
+        } else if(MainLogicScript.uRunDistance < 5000*uDistanceScale) {
 
             iR = UnityEngine.Random.Range(0,aMapNum[0]);
             loadWay = "1";
-        } else if(MainLogicScript.uRunDistance < 6000*canshu) {
+        } else if(MainLogicScript.uRunDistance < 6000*uDistanceScale) {
             iR = UnityEngine.Random.Range(0,aMapNum[2]);
             loadWay = "short"; 
-        } else if(MainLogicScript.uRunDistance < 7000*canshu) {
+        } else if(MainLogicScript.uRunDistance < 7000*uDistanceScale) {
             int random = UnityEngine.Random.Range(0,2);
             if(random == 0) {
                 iR = UnityEngine.Random.Range(0,aMapNum[0]);
@@ -73,7 +73,7 @@ public class LoadXml : MonoBehaviour {
                 iR = UnityEngine.Random.Range(0,aMapNum[1]);
                 loadWay = "2";
             }
-        } else if(MainLogicScript.uRunDistance < 10000*canshu) {
+        } else if(MainLogicScript.uRunDistance < 10000*uDistanceScale) {
             int random = UnityEngine.Random.Range(0,3);
             if(random == 0) {
                 iR = UnityEngine.Random.Range(0,aMapNum[0]);

@@ -43,22 +43,22 @@ public class PlaneAnimation3D
 			this.uFrameID = (int)(this.uFrameID + this.nPorcDirection);
 			// Each action entry is "first,last,next": first and last frame index, then the action
 			// to switch to when a loop wraps.
-			string[] array1 = this.asSpriteAction[this.uActionID].Split(new char[]{','});
+			string[] asAction = this.asSpriteAction[this.uActionID].Split(new char[]{','});
 			if ( this.nPorcDirection== 1)
 			{
 				// Playing forward past the last frame either wraps to the first frame of the next
 				// action or stops on the last frame.
-				if ( this.uFrameID>  UnityBuiltins.parseInt(array1[1]))
+				if ( this.uFrameID>  UnityBuiltins.parseInt(asAction[1]))
 				{
 					if ( this.bLoop)
 					{
-						this.uActionID = UnityBuiltins.parseInt(array1[2]);
-						array1 = this.asSpriteAction[this.uActionID].Split(new char[]{','});
-						this.uFrameID = UnityBuiltins.parseInt(array1[0]);
+						this.uActionID = UnityBuiltins.parseInt(asAction[2]);
+						asAction = this.asSpriteAction[this.uActionID].Split(new char[]{','});
+						this.uFrameID = UnityBuiltins.parseInt(asAction[0]);
 					}
 					else
 					{
-						this.uFrameID = UnityBuiltins.parseInt(array1[1]);
+						this.uFrameID = UnityBuiltins.parseInt(asAction[1]);
 						this.bPlaying = false;
 					}
 				}
@@ -68,17 +68,17 @@ public class PlaneAnimation3D
 				// Playing backward below the first frame wraps to the last frame or stops on the
 				// first.
 				if ( (this.nPorcDirection== -1)&&
-					(this.uFrameID < UnityBuiltins.parseInt(array1[0])))
+					(this.uFrameID < UnityBuiltins.parseInt(asAction[0])))
 				{
 					if ( this.bLoop)
 					{
-						this.uActionID = UnityBuiltins.parseInt(array1[2]);
-						array1 = this.asSpriteAction[this.uActionID].Split(new char[]{','});
-						this.uFrameID = UnityBuiltins.parseInt(array1[1]);
+						this.uActionID = UnityBuiltins.parseInt(asAction[2]);
+						asAction = this.asSpriteAction[this.uActionID].Split(new char[]{','});
+						this.uFrameID = UnityBuiltins.parseInt(asAction[1]);
 					}
 					else
 					{
-						this.uFrameID = UnityBuiltins.parseInt(array1[0]);
+						this.uFrameID = UnityBuiltins.parseInt(asAction[0]);
 						this.bPlaying = false;
 					}
 				}

@@ -18,7 +18,7 @@ public class SelfCameraControl
 	int nVibrateDirection = 1;
 
 	int uVibrateCount;
-	float fTemp = 0.04f;
+	float fShakeStep = 0.04f;
 	float nMoveStep;
 	public int uMoveDirection;
 	public int uVibrateTime; 
@@ -27,7 +27,7 @@ public class SelfCameraControl
 
 	public SelfCameraControl()
 	{
-		nMoveStep = fTemp;
+		nMoveStep = fShakeStep;
 	}
 
 	public virtual void  Start ()

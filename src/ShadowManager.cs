@@ -18,7 +18,7 @@ public class ShadowManager
 
 	public virtual void  LateUpdate ()
 	{
-		float delta;
+		float fScale;
 		UnityEngine.Vector3 shadowPos = this.transform.position;
 		// Follows the player on x and z only, so the shadow keeps its own height.
 		shadowPos.x = player.transform.position.x;
@@ -27,18 +27,18 @@ public class ShadowManager
 		shadowPos.z = player.transform.position.z; 
 		this.transform.position = shadowPos;
 		// Shrinks as the player rises, e.g. upward velocity 10 gives scale 0.8; a slip forces 1.3.
-		delta = 1 - this.ControlManScript.velocity.y / 50.0f;
+		fScale = 1 - this.ControlManScript.velocity.y / 50.0f;
 		if ( this.ControlManScript.bSlip)
 		{
-			delta = 1.3f;
+			fScale = 1.3f;
 		}
 
 		// 1、根据玩家速度缩放
 		UnityEngine.Vector3 shadowScale = this.transform.localScale;
-		shadowScale.x =delta;
+		shadowScale.x =fScale;
 		this.transform.localScale = shadowScale;
 		shadowScale = this.transform.localScale;
-		shadowScale.z =delta;
+		shadowScale.z =fScale;
 		this.transform.localScale = shadowScale;
 
 

@@ -28,9 +28,9 @@ public class SpeedUpItemCollide : MonoBehaviour {
             Object.DestroyObject(this.gameObject);
 
             Shader s = Shader.Find("Transparent/Diffuse");
-            GameObject caiside = GameObject.Find("/Player/runner/runner");
-            caiside.renderer.material.mainTexture = ControlManScript.powerMaterial;
-            caiside.renderer.material.shader = s;
+            GameObject runnerGO = GameObject.Find("/Player/runner/runner");
+            runnerGO.renderer.material.mainTexture = ControlManScript.powerMaterial;
+            runnerGO.renderer.material.shader = s;
 
             ControlManScript.animationTarget["run"].speed = 1.6f;
 

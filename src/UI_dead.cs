@@ -180,10 +180,10 @@ public class UI_dead : MonoBehaviour
 		// the ad before leaving.
 		if (Input.GetMouseButtonUp(0)){
 			GameObject go_store = null;
-			button3D button_store = null;
+			button3D btnScript = null;
 			go_store = GameObject.Find("UI_dead/Group/UI_Dead_2D_store_btn");
-			button_store = (button3D)go_store.GetComponent(typeof(button3D));
-			if ( go_store!=null && button_store.release(Input.mousePosition)){
+			btnScript = (button3D)go_store.GetComponent(typeof(button3D));
+			if ( go_store!=null && btnScript.release(Input.mousePosition)){
 					Destroy(this.gameObject);
 					// The store is loaded additively, so the current level stays loaded underneath
 					// it.
@@ -193,10 +193,10 @@ public class UI_dead : MonoBehaviour
 					ad_object.CallStatic("hideAd");
 			}
 			GameObject go_run_again = null;
-			button_store = null;
+			btnScript = null;
 			go_run_again = GameObject.Find("UI_dead/Group/UI_Dead_2D_run_again_btn");
-			button_store = (button3D)go_run_again.GetComponent(typeof(button3D));
-			if ( go_run_again!=null && button_store.release(Input.mousePosition)){
+			btnScript = (button3D)go_run_again.GetComponent(typeof(button3D));
+			if ( go_run_again!=null && btnScript.release(Input.mousePosition)){
 					// timeScale is global and survives level loads, so it is set back to 1 before
 					// the loading level starts.
 					RenderSettings.ambientLight = Color.white;
@@ -216,10 +216,10 @@ public class UI_dead : MonoBehaviour
 					ad_object.CallStatic("hideAd");
 			}
 			GameObject go_menu = null;
-			button_store = null;
+			btnScript = null;
 			go_menu = GameObject.Find("UI_dead/Group/UI_Dead_2D_main_menu_btn");
-			button_store = (button3D)go_menu.GetComponent(typeof(button3D));
-			if ( go_menu!=null && button_store.release(Input.mousePosition)){
+			btnScript = (button3D)go_menu.GetComponent(typeof(button3D));
+			if ( go_menu!=null && btnScript.release(Input.mousePosition)){
 				
 					Time.timeScale = 1.0f;
 					Destroy(this.gameObject);

@@ -85,25 +85,25 @@ public class UI_objective : MonoBehaviour
 			//去上一页
 			
 			GameObject go_back = null;
-			button3D button_back = null;
+			button3D btnScript = null;
 			go_back = GameObject.Find("UI_objective/Group/UI_objective_2D_btn_back");
-			button_back = (button3D)go_back.GetComponent(typeof(button3D));
-			if ( go_back!=null && button_back.release(Input.mousePosition)){
+			btnScript = (button3D)go_back.GetComponent(typeof(button3D));
+			if ( go_back!=null && btnScript.release(Input.mousePosition)){
 				Time.timeScale = 1.0f;
 				Destroy(this.gameObject);
 				Application.LoadLevelAdditive("UI_start_2D");
 			}
 			// A hidden arrow is skipped. uPageNum stays within 0-5, six pages of four cells.
 			if (sLeftBtn.active){
-				button_back = (button3D)sLeftBtn.GetComponent(typeof(button3D));
-				if ( sLeftBtn!=null && button_back.release(Input.mousePosition)){
+				btnScript = (button3D)sLeftBtn.GetComponent(typeof(button3D));
+				if ( sLeftBtn!=null && btnScript.release(Input.mousePosition)){
 					if (uPageNum>0)
 						updateAchievementCell(-1);
 				}
 				}
 			if (sRightBtn.active){
-				button_back = (button3D)sRightBtn.GetComponent(typeof(button3D));
-				if ( sRightBtn!=null && button_back.release(Input.mousePosition)){
+				btnScript = (button3D)sRightBtn.GetComponent(typeof(button3D));
+				if ( sRightBtn!=null && btnScript.release(Input.mousePosition)){
 					if (uPageNum<5)
 						updateAchievementCell(+1);
 				}

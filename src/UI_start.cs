@@ -179,16 +179,16 @@ public class UI_start : MonoBehaviour {
 		// of UI_start is moved and rotated, and everything after it runs once.
 		GameObject pObj = GameObject.Find("UI_start");
 		foreach(Transform ui in pObj.transform){  // 遍历子物体ui
-			float uTemp = 0.02f;
+			float fMoveY = 0.02f;
 			// Children UI1 to UI3 move up by 0.02 and all others move down. The move is in world
 			// space.
 			if(ui.name=="UI1" || ui.name=="UI2" || ui.name=="UI3"){
 				Vector3 upPos = ui.transform.position;
-				upPos.y = upPos.y + uTemp;
+				upPos.y = upPos.y + fMoveY;
 				ui.transform.position = upPos;
 			}else{
 				Vector3 downPos = ui.transform.position;
-				downPos.y = downPos.y - uTemp;
+				downPos.y = downPos.y - fMoveY;
 				ui.transform.position = downPos;
 			}
 			//位移   位移针对全局坐标

@@ -221,12 +221,12 @@ public class UI_store : MonoBehaviour {
 		// was pressed.
 		if (Input.GetMouseButtonUp(0)) {
 			GameObject obj = null;
-			button3D param = null;
+			button3D btnScript = null;
 
 			// 回上一頁
 			obj = GameObject.Find("UI_store/Group/UI_store_2D_btn_back");
-			param = (button3D)obj.GetComponent(typeof(button3D));
-			if (obj != null && param.release(Input.mousePosition)) {
+			btnScript = (button3D)obj.GetComponent(typeof(button3D));
+			if (obj != null && btnScript.release(Input.mousePosition)) {
 				// The shop destroys itself and loads the next screen additively on top of the
 				// scene.
 				Destroy(gameObject);
@@ -243,57 +243,57 @@ public class UI_store : MonoBehaviour {
 
 			// 貨幣符號點按觸發購買
 			obj = GameObject.Find("UI_store/Group/UI_store_2D_pay_icon");
-			param = (button3D)obj.GetComponent(typeof(button3D));
-			if (obj != null && param.release(Input.mousePosition)) {
+			btnScript = (button3D)obj.GetComponent(typeof(button3D));
+			if (obj != null && btnScript.release(Input.mousePosition)) {
 				RRInappBillingPluginKit.BuyProduct("2012_01");
 			}
 
 			// 倍率道具
 			obj = GameObject.Find("/UI_store/Group/UI_store_2D_water_btn");
-			param = (button3D)obj.GetComponent(typeof(button3D));
-			if (obj != null && param.release(Input.mousePosition)) {
+			btnScript = (button3D)obj.GetComponent(typeof(button3D));
+			if (obj != null && btnScript.release(Input.mousePosition)) {
 				updateStar(0);
 			}
 
 			// 磁力道具
 			obj = GameObject.Find("/UI_store/Group/UI_store_2D_magnet_btn");
-			param = (button3D)obj.GetComponent(typeof(button3D));
-			if (obj != null && param.release(Input.mousePosition)) {
+			btnScript = (button3D)obj.GetComponent(typeof(button3D));
+			if (obj != null && btnScript.release(Input.mousePosition)) {
 				updateStar(1);
 			}
 
 			// 無敵道具
 			obj = GameObject.Find("/UI_store/Group/UI_store_2D_invisible_btn");
-			param = (button3D)obj.GetComponent(typeof(button3D));
-			if (obj != null && param.release(Input.mousePosition)) {
+			btnScript = (button3D)obj.GetComponent(typeof(button3D));
+			if (obj != null && btnScript.release(Input.mousePosition)) {
 				updateStar(2);
 			}
 
 			// 加速道具
 			obj = GameObject.Find("/UI_store/Group/UI_store_2D_accele_btn");
-			param = (button3D)obj.GetComponent(typeof(button3D));
-			if (obj != null && param.release(Input.mousePosition)) {
+			btnScript = (button3D)obj.GetComponent(typeof(button3D));
+			if (obj != null && btnScript.release(Input.mousePosition)) {
 				updateStar(3);
 			}
 
 			// 淨化道具
 			obj = GameObject.Find("/UI_store/Group/UI_store_2D_water_cance_btn");
-			param = (button3D)obj.GetComponent(typeof(button3D));
-			if (obj != null && param.release(Input.mousePosition)) {
+			btnScript = (button3D)obj.GetComponent(typeof(button3D));
+			if (obj != null && btnScript.release(Input.mousePosition)) {
 				updateStar(4);
 			}
 
 			// 復活道具
 			obj = GameObject.Find("/UI_store/Group/UI_store_2D_2nd_life");
-			param = (button3D)obj.GetComponent(typeof(button3D));
-			if (obj != null && param.release(Input.mousePosition)) {
+			btnScript = (button3D)obj.GetComponent(typeof(button3D));
+			if (obj != null && btnScript.release(Input.mousePosition)) {
 				updateStar(5);
 			}
 
 			// 前進道具
 			obj = GameObject.Find("/UI_store/Group/UI_store_2D_boost_ahead");
-			param = (button3D)obj.GetComponent(typeof(button3D));
-			if (obj != null && param.release(Input.mousePosition)) {
+			btnScript = (button3D)obj.GetComponent(typeof(button3D));
+			if (obj != null && btnScript.release(Input.mousePosition)) {
 				updateStar(6);
 			}
 		}

@@ -13,10 +13,10 @@ public class UiPositionAdjust : MonoBehaviour {
 #region standard
 
 	public virtual void Start() {
-		var playerCam = GameObject.Find("/UICamera");
-		var parent = playerCam.transform.position + (playerCam.transform.forward * 0.6589297f);
-		transform.position = parent;
-		transform.rotation = playerCam.transform.rotation;
+		var uiCamera = GameObject.Find("/UICamera");
+		var uiPosition = uiCamera.transform.position + (uiCamera.transform.forward * 0.6589297f);
+		transform.position = uiPosition;
+		transform.rotation = uiCamera.transform.rotation;
 
 		fInitY = transform.eulerAngles.y;
 
@@ -47,8 +47,8 @@ public class UiPositionAdjust : MonoBehaviour {
 	}
 
 	public virtual void LateUpdate() {
-		var playerCam = GameObject.Find("/UICamera");
-		var newPos = playerCam.transform.position + (playerCam.transform.forward * 0.6589297f);
+		var uiCamera = GameObject.Find("/UICamera");
+		var newPos = uiCamera.transform.position + (uiCamera.transform.forward * 0.6589297f);
 		var posX = newPos.x;
 		var position = transform.position;
 		position.x = posX;
@@ -57,7 +57,7 @@ public class UiPositionAdjust : MonoBehaviour {
 		position = transform.position;
 		position.z = posX;
 		transform.position = position;
-		transform.rotation = playerCam.transform.rotation;
+		transform.rotation = uiCamera.transform.rotation;
 
 		fInitY = transform.eulerAngles.y;
 	}
