@@ -48,7 +48,7 @@ public void  Update (){
             Object.DestroyObject(this.gameObject);
 
 
-            GameObject _coin = (GameObject)Instantiate(SmallCoin,new Vector3(0,0,0),new Quaternion());
+            Instantiate(SmallCoin,new Vector3(0,0,0),new Quaternion());
         }
 
         if(MainLogicScript.bMagnet) {

@@ -18,10 +18,8 @@ public class CountDownNum : MonoBehaviour
 		GameObject p = GameObject.Find("/Player");
 		ControlManScript = p.GetComponent("ControlMan") as ControlMan;
 		
-		int _uScreenWidth = Screen.width;
-		int _uScreenHeight = Screen.height;
-		int _uOffsetX = _uScreenWidth - uDevelopWidth ;
-		int _uOffsetY = _uScreenHeight - uDevelopHeight ;
+		int _uOffsetX = Screen.width - uDevelopWidth ;
+		int _uOffsetY = Screen.height - uDevelopHeight ;
 		
 		sNum = Instantiate(DistanceNum,new Vector3(0,0,0),rotate) as GameObject;
 		sNum.transform.position = new Vector3(0.5f,0.5f,1);

@@ -151,8 +151,7 @@ public class CreateRoad : MonoBehaviour {
 		}
 		
 		sNormalRoad.transform.parent = transform;
-		int uTempIndex = 0;
-		sNormalRoad.transform.localPosition = new Vector3( uTempIndex, 0, i*uRoadCellLength);
+		sNormalRoad.transform.localPosition = new Vector3( 0, 0, i*uRoadCellLength);
 		Vector3 _vRoadPos = sNormalRoad.transform.localPosition;
 		_vRoadPos.y = 0;
 		_vRoadPos.z = i*uRoadCellLength;

@@ -119,8 +119,7 @@ public class LoadXml : MonoBehaviour {
 
         TextAsset t = (TextAsset)Resources.Load("RoadData/"+loadWay, typeof(TextAsset));
         if(t == null) Debug.Log("load resource failed!");
-        StringReader sr = null;
-        sr = new StringReader(t.text);
+        StringReader sr = new StringReader(t.text);
         string sLine = null;
         // Only the first 20 lines are scanned, so an iR of 20 or more leaves mapInfo unchanged. A
         // line is split on '$'; each part is one entry of mapInfo.

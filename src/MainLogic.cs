@@ -559,14 +559,12 @@ public class MainLogic : MonoBehaviour
 		{
 			if(!bShowingAchievementBoard)
 			{
-				int uIndex = 0;
 				// Pending achievements are shown one at a time, lowest index first. The next one
 				// waits until bShowingAchievementBoard is cleared elsewhere.
 				for(int i=0;i<26;i++)
 			{
 				if(aChieveMentInfo[i]!=0)
 				{
-					uIndex = i;
 					createAchievementBoard(i);
 					break;
 				}
@@ -963,7 +961,7 @@ public class MainLogic : MonoBehaviour
 	public virtual void showDistance (int uDistance){
 		
 		sDistanceRemindNum = (GameObject)Instantiate(DistanceNumRemind,new Vector3(0,0,0),rotate);
-		GameObject sPanel = (GameObject)Instantiate(boardremind_prefab,new Vector3(0.5f,0.5f,-0.1f),rotate);
+		Instantiate(boardremind_prefab,new Vector3(0.5f,0.5f,-0.1f),rotate);
 	}
 	
 	public virtual void startGame (){

@@ -86,7 +86,6 @@ public class UI_pause : MonoBehaviour
             aScoreNumScript[i] = (Number3D)asScoreNum[i].GetComponent(typeof(Number3D));
 
 
-            quaRotation = new Quaternion();
             asDistanceNum[i] = (GameObject)GameObject.Instantiate(num_prefab, new Vector3(i * 0.1f, 0, -0.03f), quaRotation);
             asDistanceNum[i].transform.parent = group.transform;
             position = asDistanceNum[i].transform.localPosition;
@@ -101,7 +100,6 @@ public class UI_pause : MonoBehaviour
             asDistanceNum[i].transform.localEulerAngles = new Vector3(0, 0, 0);
             aDistanceNumScript[i] = (Number3D)asDistanceNum[i].GetComponent(typeof(Number3D));
 
-            quaRotation = new Quaternion();
             asWaterNum[i] = (GameObject)GameObject.Instantiate(num_glod_prefab, new Vector3(i * 0.1f, 0, -0.03f), quaRotation);
             asWaterNum[i].transform.parent = group.transform;
             position = asWaterNum[i].transform.localPosition;

@@ -47,8 +47,6 @@ public class UI_setting : MonoBehaviour
         obj = GameObject.Find("/MainLogic");
         MainLogicScript = (MainLogic)obj.GetComponent(typeof(MainLogic));
 
-        button3D btnScript = null;
-
         player = GameObject.Find("/Player");
         GameObject btn = GameObject.Find("/UI_setting/Group/UI_setting_back");
         btn.AddComponent("button3D");

@@ -161,17 +161,14 @@ public class UI_store : MonoBehaviour {
 			// z -0.05.
 			asWaterNum[i] = (GameObject)Instantiate(num_prefab, new Vector3(i * 0.1f, 0, -0.03f), quaterIdentity);
 			asWaterNum[i].transform.parent = parent.transform;
-			var posAdjX = -0.09f + (i * 0.02f);
 			var localPos = asWaterNum[i].transform.localPosition;
-			localPos.x = posAdjX;
+			localPos.x = -0.09f + (i * 0.02f);
 			asWaterNum[i].transform.localPosition = localPos;
-			posAdjX = 0.28f;
 			localPos = asWaterNum[i].transform.localPosition;
-			localPos.y = posAdjX;
+			localPos.y = 0.28f;
 			asWaterNum[i].transform.localPosition = localPos;
-			posAdjX = -0.05f;
 			localPos = asWaterNum[i].transform.localPosition;
-			localPos.z = posAdjX;
+			localPos.z = -0.05f;
 			asWaterNum[i].transform.localPosition = localPos;
 			asWaterNum[i].transform.localEulerAngles = new Vector3(0, 0, 0);
 			aWaterNumScript[i] = (Number3D)asWaterNum[i].GetComponent(typeof(Number3D));
@@ -351,14 +348,13 @@ public class UI_store : MonoBehaviour {
 	public virtual void updateStar(int uIndex)
 	{
 		var total_water = PlayerPrefs.GetInt("total water", 0);
-		var confirmWindow_total_water = total_water;
 
 		// Level above 4 means all five stars are bought; this check also keeps auPrice indexing
 		// within 0..4.
-		if (auItemLevel[uIndex] > 4 || (uIndex < 5 && confirmWindow_total_water < auPrice[auItemLevel[uIndex]]))
+		if (auItemLevel[uIndex] > 4 || (uIndex < 5 && total_water < auPrice[auItemLevel[uIndex]]))
 			return;
 
-		if (uIndex >= 5 && confirmWindow_total_water < 2500)
+		if (uIndex >= 5 && total_water < 2500)
 			return;
 
 		// The star lit is the one at the current level, before the increment below; buying at
@@ -375,18 +371,18 @@ public class UI_store : MonoBehaviour {
 		// 付款轉換
 		if (uIndex >= 5) {
 			// Items 5 and 6 cost a flat 2500 per level.
-			confirmWindow_total_water = confirmWindow_total_water - 2500;
+			total_water = total_water - 2500;
 		}
 		else {
-			confirmWindow_total_water = confirmWindow_total_water - auPrice[auItemLevel[uIndex]];
+			total_water = total_water - auPrice[auItemLevel[uIndex]];
 		}
 
 		// 更新星星數
 		auItemLevel[uIndex] = auItemLevel[uIndex] + 1;
 		PlayerPrefs.SetInt("itemlevel" + uIndex, auItemLevel[uIndex]);
-		setCoinNum(confirmWindow_total_water);
+		setCoinNum(total_water);
 		// The coin total is saved only after the item level, both in PlayerPrefs.
-		PlayerPrefs.SetInt("total water", confirmWindow_total_water);
+		PlayerPrefs.SetInt("total water", total_water);
 
 		// 更新價錢
 		if (auItemLevel[uIndex] < 5) {

@@ -49,13 +49,11 @@ public class UiPositionAdjust : MonoBehaviour {
 	public virtual void LateUpdate() {
 		var uiCamera = GameObject.Find("/UICamera");
 		var newPos = uiCamera.transform.position + (uiCamera.transform.forward * 0.6589297f);
-		var posX = newPos.x;
 		var position = transform.position;
-		position.x = posX;
+		position.x = newPos.x;
 		transform.position = position;
-		posX = newPos.z;
 		position = transform.position;
-		position.z = posX;
+		position.z = newPos.z;
 		transform.position = position;
 		transform.rotation = uiCamera.transform.rotation;
 
