@@ -14,7 +14,7 @@ public Vector2 offset ;
 public bool bPlay = true ;
 public bool bLoop = true ;
 
-// ÓÃÓÚ¼ÆËã¶¯»­ÃÅÏÞ
+// 用于计算动画门限
 public int uFrameID ;
 public float uElapseTime ;
 public float fFrameElapseTime = 0.0f ;
