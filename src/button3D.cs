@@ -28,9 +28,9 @@ public class button3D : MonoBehaviour {
 			}
 		}
 		
-		foreach (Camera ua in Camera.allCameras)
-			if (ua.name == "UICamera") {
-				uiCamera = ua;
+		foreach (Camera cam in Camera.allCameras)
+			if (cam.name == "UICamera") {
+				uiCamera = cam;
 				break;
 			}
 		
